@@ -1,0 +1,5 @@
+public enum InfantryWaveShooterType
+{
+    INFANTRY,
+    MULTIGUN
+}

@@ -1,0 +1,5 @@
+public enum WaveShotResultType
+{
+    SUCCESS,
+    BLOCKED
+}
