@@ -6,17 +6,17 @@ using ProtoBuf.Meta;
 public sealed partial class MagnificoSerializer : TypeModel {
     private static void Write(global::DALNONIXVersion obj, ProtoBuf.ProtoWriter dest) {
         ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
-        // Each edition maps to a fixed wire number (DALNONIX03 is 0, DALNONIX05 is 1, DAWEXP is 2). These
+        // Each edition maps to a fixed wire number (V1_0 is 0, V1_1 is 1, V1_2 is 2). These
         // numbers are what gets stored, not the enum's own values, so reordering the enum is
         // harmless but changing a number here breaks saved data.
         switch (obj) {
-            case global::DALNONIXVersion.DALNONIX03:
+            case global::DALNONIXVersion.V1_0:
             	ProtoWriter.WriteInt32((int) 0, dest);
             	return;
-            case global::DALNONIXVersion.DALNONIX05:
+            case global::DALNONIXVersion.V1_1:
             	ProtoWriter.WriteInt32((int) 1, dest);
             	return;
-            case global::DALNONIXVersion.DAWEXP:
+            case global::DALNONIXVersion.V1_2:
             	ProtoWriter.WriteInt32((int) 2, dest);
             	return;
         }
@@ -34,13 +34,13 @@ public sealed partial class MagnificoSerializer : TypeModel {
         int wireValue = source.ReadInt32();
         switch (wireValue) {
             case 0:
-            	result = global::DALNONIXVersion.DALNONIX03;
+            	result = global::DALNONIXVersion.V1_0;
             	break;
             case 1:
-            	result = global::DALNONIXVersion.DALNONIX05;
+            	result = global::DALNONIXVersion.V1_1;
             	break;
             case 2:
-            	result = global::DALNONIXVersion.DAWEXP;
+            	result = global::DALNONIXVersion.V1_2;
             	break;
             default:
             	source.ThrowEnumException(typeof(global::DALNONIXVersion), wireValue);

@@ -267,7 +267,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					SubItemToken token2 = ProtoReader.StartSubItem(reader);
 					// Each item is read with null so it is always a fresh bundle, never merged
 					// with an earlier one.
-					global::RegionResourceBundle item = Read(null, reader);
+					global::RegionResourceBundle item = Read((global::RegionResourceBundle)null, reader);
 					ProtoReader.EndSubItem(token2, reader);
 					list3.Add(item);
 				}
@@ -407,76 +407,76 @@ public sealed partial class MagnificoSerializer : TypeModel
 		{
 		// These numbers 0 to 23 must match the read switch exactly. A new kind needs a new number
 		// in both, and existing numbers must never change.
-		case global::CardType.NONE:
+		case global::CardType.AIRPLANE:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
-		case global::CardType.TANK_CONSTRUCTION:
+		case global::CardType.TANK:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case global::CardType.CASTLE:
+		case global::CardType.GYROSCOPE:
 			ProtoWriter.WriteInt32(2, writer);
 			break;
-		case global::CardType.MAGAZINE_GUNPOWDER:
+		case global::CardType.ANTI_TANK_BOMB:
 			ProtoWriter.WriteInt32(3, writer);
 			break;
-		case global::CardType.TANK:
+		case global::CardType.PARATROOPER:
 			ProtoWriter.WriteInt32(4, writer);
 			break;
-		case global::CardType.AIRPLANE:
+		case global::CardType.ANTI_AIRCRAFT_CULVERIN:
 			ProtoWriter.WriteInt32(5, writer);
 			break;
-		case global::CardType.HQ:
+		case global::CardType.MECHANICAL_TRANSMISSION_GEAR:
 			ProtoWriter.WriteInt32(6, writer);
 			break;
-		case global::CardType.COTTON:
+		case global::CardType.CANNON_LIGHTER:
 			ProtoWriter.WriteInt32(7, writer);
 			break;
-		case global::CardType.CIGARETTES:
+		case global::CardType.MULTI_CANNON:
 			ProtoWriter.WriteInt32(8, writer);
 			break;
-		case global::CardType.FOOD:
+		case global::CardType.AUTOMATON:
 			ProtoWriter.WriteInt32(9, writer);
 			break;
-		case global::CardType.SHIP_CONSTRUCTION:
+		case global::CardType.MULTI_GUN:
 			ProtoWriter.WriteInt32(10, writer);
 			break;
-		case global::CardType.WEALTH:
+		case global::CardType.BATTLE_WAGON:
 			ProtoWriter.WriteInt32(11, writer);
 			break;
-		case global::CardType.RANDOM:
+		case global::CardType.BOMBARD:
 			ProtoWriter.WriteInt32(12, writer);
 			break;
-		case global::CardType.MILITARY:
+		case global::CardType.GREAT_CANNON:
 			ProtoWriter.WriteInt32(13, writer);
 			break;
-		case global::CardType.MAGAZINE_PROPELLANT:
+		case global::CardType.SUBMARINE:
 			ProtoWriter.WriteInt32(14, writer);
 			break;
-		case global::CardType.MAN_POWER:
+		case global::CardType.ARMORED_SHIP:
 			ProtoWriter.WriteInt32(15, writer);
 			break;
-		case global::CardType.ARMAMENTS_FACTORY:
+		case global::CardType.MISSILE:
 			ProtoWriter.WriteInt32(16, writer);
 			break;
-		case global::CardType.OUTPOST:
+		case global::CardType.WORK_OF_ART:
 			ProtoWriter.WriteInt32(17, writer);
 			break;
-		case global::CardType.FLAGSHIP:
+		case global::CardType.MAGNIFICO:
 			ProtoWriter.WriteInt32(18, writer);
 			break;
-		case global::CardType.AIRPORT:
+		case global::CardType.INFANTRY:
 			ProtoWriter.WriteInt32(19, writer);
 			break;
-		case global::CardType.PHARAOH:
+		case global::CardType.EMPTY:
 			ProtoWriter.WriteInt32(20, writer);
 			break;
-		case global::CardType.ARMORED_TRAIN:
+		case global::CardType.MASTER_CONSTRUCTOR:
 			ProtoWriter.WriteInt32(21, writer);
 			break;
-		case global::CardType.FLEET_EXPANSION:
+		case global::CardType.MOTORIZED_TRANSPORT:
 			ProtoWriter.WriteInt32(22, writer);
 			break;
-		case global::CardType.SUBMARINE:
+		case global::CardType.BRIDGE:
 			ProtoWriter.WriteInt32(23, writer);
 			break;
 		default:
@@ -524,80 +524,80 @@ public sealed partial class MagnificoSerializer : TypeModel
 					ProtoReader.NoteObject(card, reader);
 				}
 				int intValue = reader.ReadInt32();
-				// Inverse of the write switch: for example a stored 18 becomes FLAGSHIP.
+				// Inverse of the write switch: for example a stored 18 becomes MAGNIFICO.
 				switch (intValue)
 				{
 				case 0:
-					type = global::CardType.NONE;
-					break;
-				case 1:
-					type = global::CardType.TANK_CONSTRUCTION;
-					break;
-				case 2:
-					type = global::CardType.CASTLE;
-					break;
-				case 3:
-					type = global::CardType.MAGAZINE_GUNPOWDER;
-					break;
-				case 4:
-					type = global::CardType.TANK;
-					break;
-				case 5:
 					type = global::CardType.AIRPLANE;
 					break;
+				case 1:
+					type = global::CardType.TANK;
+					break;
+				case 2:
+					type = global::CardType.GYROSCOPE;
+					break;
+				case 3:
+					type = global::CardType.ANTI_TANK_BOMB;
+					break;
+				case 4:
+					type = global::CardType.PARATROOPER;
+					break;
+				case 5:
+					type = global::CardType.ANTI_AIRCRAFT_CULVERIN;
+					break;
 				case 6:
-					type = global::CardType.HQ;
+					type = global::CardType.MECHANICAL_TRANSMISSION_GEAR;
 					break;
 				case 7:
-					type = global::CardType.COTTON;
+					type = global::CardType.CANNON_LIGHTER;
 					break;
 				case 8:
-					type = global::CardType.CIGARETTES;
+					type = global::CardType.MULTI_CANNON;
 					break;
 				case 9:
-					type = global::CardType.FOOD;
+					type = global::CardType.AUTOMATON;
 					break;
 				case 10:
-					type = global::CardType.SHIP_CONSTRUCTION;
+					type = global::CardType.MULTI_GUN;
 					break;
 				case 11:
-					type = global::CardType.WEALTH;
+					type = global::CardType.BATTLE_WAGON;
 					break;
 				case 12:
-					type = global::CardType.RANDOM;
+					type = global::CardType.BOMBARD;
 					break;
 				case 13:
-					type = global::CardType.MILITARY;
+					type = global::CardType.GREAT_CANNON;
 					break;
 				case 14:
-					type = global::CardType.MAGAZINE_PROPELLANT;
+					type = global::CardType.SUBMARINE;
 					break;
 				case 15:
-					type = global::CardType.MAN_POWER;
+					type = global::CardType.ARMORED_SHIP;
 					break;
 				case 16:
-					type = global::CardType.ARMAMENTS_FACTORY;
+					type = global::CardType.MISSILE;
 					break;
 				case 17:
-					type = global::CardType.OUTPOST;
+					type = global::CardType.WORK_OF_ART;
 					break;
 				case 18:
-					type = global::CardType.FLAGSHIP;
+					type = global::CardType.MAGNIFICO;
 					break;
 				case 19:
-					type = global::CardType.AIRPORT;
+					type = global::CardType.INFANTRY;
 					break;
 				case 20:
-					type = global::CardType.PHARAOH;
+					type = global::CardType.EMPTY;
 					break;
 				case 21:
-					type = global::CardType.ARMORED_TRAIN;
+					type = global::CardType.MASTER_CONSTRUCTOR;
 					break;
 				case 22:
-					type = global::CardType.FLEET_EXPANSION;
+					type = global::CardType.MOTORIZED_TRANSPORT;
 					break;
 				case 23:
-					type = global::CardType.SUBMARINE;
+					type = global::CardType.BRIDGE;
 					break;
 				default:
 					// A number outside 0 to 23 is rejected with an exception, so a match with an
@@ -888,7 +888,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					SubItemToken token2 = ProtoReader.StartSubItem(reader);
 					// Each card is read fresh with null, and an unknown card kind throws here and
 					// stops the whole read.
-					global::Card item = Read(null, reader);
+					global::Card item = Read((global::Card)null, reader);
 					ProtoReader.EndSubItem(token2, reader);
 					list3.Add(item);
 				}
@@ -920,7 +920,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 				{
 					List<global::Card> list3 = list;
 					SubItemToken token2 = ProtoReader.StartSubItem(reader);
-					global::Card item = Read(null, reader);
+					global::Card item = Read((global::Card)null, reader);
 					ProtoReader.EndSubItem(token2, reader);
 					list3.Add(item);
 				}

@@ -1,4 +1,3 @@
-using Magnifico.Model;
 using ProtoBuf.Meta;
 using System;
 
@@ -16,76 +15,76 @@ public sealed partial class MagnificoSerializer : TypeModel
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         switch(value)
         {
-            case CardType.Academy:
+            case CardType.AIRPLANE:
                 ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case CardType.Aeroplane:
+            case CardType.TANK:
                 ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case CardType.Archer:
+            case CardType.GYROSCOPE:
                 ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                 break;
-            case CardType.Bard:
+            case CardType.ANTI_TANK_BOMB:
                 ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                 break;
-            case CardType.Cannon:
+            case CardType.PARATROOPER:
                 ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
                 break;
-            case CardType.Castle:
+            case CardType.ANTI_AIRCRAFT_CULVERIN:
                 ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
                 break;
-            case CardType.Caravel:
+            case CardType.MECHANICAL_TRANSMISSION_GEAR:
                 ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
                 break;
-            case CardType.Carpenter:
+            case CardType.CANNON_LIGHTER:
                 ProtoBuf.ProtoWriter.WriteInt32((int)7, dest);
                 break;
-            case CardType.Cathedral:
+            case CardType.MULTI_CANNON:
                 ProtoBuf.ProtoWriter.WriteInt32((int)8, dest);
                 break;
-            case CardType.Doctor:
+            case CardType.AUTOMATON:
                 ProtoBuf.ProtoWriter.WriteInt32((int)9, dest);
                 break;
-            case CardType.Gambler:
+            case CardType.MULTI_GUN:
                 ProtoBuf.ProtoWriter.WriteInt32((int)10, dest);
                 break;
-            case CardType.Galleon:
+            case CardType.BATTLE_WAGON:
                 ProtoBuf.ProtoWriter.WriteInt32((int)11, dest);
                 break;
-            case CardType.Horseman:
+            case CardType.BOMBARD:
                 ProtoBuf.ProtoWriter.WriteInt32((int)12, dest);
                 break;
-            case CardType.Millwright:
+            case CardType.GREAT_CANNON:
                 ProtoBuf.ProtoWriter.WriteInt32((int)13, dest);
                 break;
-            case CardType.Riverboat:
+            case CardType.SUBMARINE:
                 ProtoBuf.ProtoWriter.WriteInt32((int)14, dest);
                 break;
-            case CardType.Soldier:
+            case CardType.ARMORED_SHIP:
                 ProtoBuf.ProtoWriter.WriteInt32((int)15, dest);
                 break;
-            case CardType.Tank:
+            case CardType.MISSILE:
                 ProtoBuf.ProtoWriter.WriteInt32((int)16, dest);
                 break;
-            case CardType.Trader:
+            case CardType.WORK_OF_ART:
                 ProtoBuf.ProtoWriter.WriteInt32((int)17, dest);
                 break;
-            case CardType.TradingPost:
+            case CardType.MAGNIFICO:
                 ProtoBuf.ProtoWriter.WriteInt32((int)18, dest);
                 break;
-            case CardType.UniversalGenius:
+            case CardType.INFANTRY:
                 ProtoBuf.ProtoWriter.WriteInt32((int)19, dest);
                 break;
-            case CardType.University:
+            case CardType.EMPTY:
                 ProtoBuf.ProtoWriter.WriteInt32((int)20, dest);
                 break;
-            case CardType.Weaver:
+            case CardType.MASTER_CONSTRUCTOR:
                 ProtoBuf.ProtoWriter.WriteInt32((int)21, dest);
                 break;
-            case CardType.Woodcutter:
+            case CardType.MOTORIZED_TRANSPORT:
                 ProtoBuf.ProtoWriter.WriteInt32((int)22, dest);
                 break;
-            case CardType.WorkshopMaster:
+            case CardType.BRIDGE:
                 ProtoBuf.ProtoWriter.WriteInt32((int)23, dest);
                 break;
             default:
@@ -104,30 +103,30 @@ public sealed partial class MagnificoSerializer : TypeModel
         int enumValue = source.ReadInt32();
         switch(enumValue)
         {
-            case 0: return CardType.Academy;
-            case 1: return CardType.Aeroplane;
-            case 2: return CardType.Archer;
-            case 3: return CardType.Bard;
-            case 4: return CardType.Cannon;
-            case 5: return CardType.Castle;
-            case 6: return CardType.Caravel;
-            case 7: return CardType.Carpenter;
-            case 8: return CardType.Cathedral;
-            case 9: return CardType.Doctor;
-            case 10: return CardType.Gambler;
-            case 11: return CardType.Galleon;
-            case 12: return CardType.Horseman;
-            case 13: return CardType.Millwright;
-            case 14: return CardType.Riverboat;
-            case 15: return CardType.Soldier;
-            case 16: return CardType.Tank;
-            case 17: return CardType.Trader;
-            case 18: return CardType.TradingPost;
-            case 19: return CardType.UniversalGenius;
-            case 20: return CardType.University;
-            case 21: return CardType.Weaver;
-            case 22: return CardType.Woodcutter;
-            case 23: return CardType.WorkshopMaster;
+            case 0: return CardType.AIRPLANE;
+            case 1: return CardType.TANK;
+            case 2: return CardType.GYROSCOPE;
+            case 3: return CardType.ANTI_TANK_BOMB;
+            case 4: return CardType.PARATROOPER;
+            case 5: return CardType.ANTI_AIRCRAFT_CULVERIN;
+            case 6: return CardType.MECHANICAL_TRANSMISSION_GEAR;
+            case 7: return CardType.CANNON_LIGHTER;
+            case 8: return CardType.MULTI_CANNON;
+            case 9: return CardType.AUTOMATON;
+            case 10: return CardType.MULTI_GUN;
+            case 11: return CardType.BATTLE_WAGON;
+            case 12: return CardType.BOMBARD;
+            case 13: return CardType.GREAT_CANNON;
+            case 14: return CardType.SUBMARINE;
+            case 15: return CardType.ARMORED_SHIP;
+            case 16: return CardType.MISSILE;
+            case 17: return CardType.WORK_OF_ART;
+            case 18: return CardType.MAGNIFICO;
+            case 19: return CardType.INFANTRY;
+            case 20: return CardType.EMPTY;
+            case 21: return CardType.MASTER_CONSTRUCTOR;
+            case 22: return CardType.MOTORIZED_TRANSPORT;
+            case 23: return CardType.BRIDGE;
             // An unknown number is reported as an enum error. result is returned only if
             // ThrowEnumException returns.
             default: source.ThrowEnumException(typeof(CardType), enumValue); return result;
@@ -168,16 +167,16 @@ public sealed partial class MagnificoSerializer : TypeModel
                 // either form.
                 ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Variant, dest);
                 // This mapping duplicates Write(DieResult) and the two read loops. All four must
-                // keep Blank = 0, Shield = 1, Swords = 2, or stored dice change meaning.
+                // keep VITRUVIAN_MAN = 0, BLANK = 1, EXPLOSION = 2, or stored dice change meaning.
                 switch(dieResult)
                 {
-                    case DieResult.Blank:
+                    case DieResult.VITRUVIAN_MAN:
                         ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                         break;
-                    case DieResult.Shield:
+                    case DieResult.BLANK:
                         ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                         break;
-                    case DieResult.Swords:
+                    case DieResult.EXPLOSION:
                         ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                         break;
                     default:
@@ -325,9 +324,9 @@ public sealed partial class MagnificoSerializer : TypeModel
                             int enumValue = source.ReadInt32();
                             switch(enumValue)
                             {
-                                case 0: value.Add(DieResult.Blank); break;
-                                case 1: value.Add(DieResult.Shield); break;
-                                case 2: value.Add(DieResult.Swords); break;
+                                case 0: value.Add(DieResult.VITRUVIAN_MAN); break;
+                                case 1: value.Add(DieResult.BLANK); break;
+                                case 2: value.Add(DieResult.EXPLOSION); break;
                                 // One unknown die number fails the whole read rather than skipping
                                 // that die.
                                 default: source.ThrowEnumException(typeof(DieResult), enumValue); break;
@@ -345,9 +344,9 @@ public sealed partial class MagnificoSerializer : TypeModel
                             int enumValue = source.ReadInt32();
                             switch(enumValue)
                             {
-                                case 0: value.Add(DieResult.Blank); break;
-                                case 1: value.Add(DieResult.Shield); break;
-                                case 2: value.Add(DieResult.Swords); break;
+                                case 0: value.Add(DieResult.VITRUVIAN_MAN); break;
+                                case 1: value.Add(DieResult.BLANK); break;
+                                case 2: value.Add(DieResult.EXPLOSION); break;
                                 default: source.ThrowEnumException(typeof(DieResult), enumValue); break;
                             }
                         }
@@ -610,13 +609,13 @@ public sealed partial class MagnificoSerializer : TypeModel
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
         switch(value)
         {
-            case DieResult.Blank:
+            case DieResult.VITRUVIAN_MAN:
                 ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                 break;
-            case DieResult.Shield:
+            case DieResult.BLANK:
                 ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                 break;
-            case DieResult.Swords:
+            case DieResult.EXPLOSION:
                 ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                 break;
             default:
@@ -632,9 +631,9 @@ public sealed partial class MagnificoSerializer : TypeModel
         int enumValue = source.ReadInt32();
         switch(enumValue)
         {
-            case 0: return DieResult.Blank;
-            case 1: return DieResult.Shield;
-            case 2: return DieResult.Swords;
+            case 0: return DieResult.VITRUVIAN_MAN;
+            case 1: return DieResult.BLANK;
+            case 2: return DieResult.EXPLOSION;
             default: source.ThrowEnumException(typeof(DieResult), enumValue); return result;
         }
     }

@@ -483,7 +483,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 	/// Returns -1 for any type not in knownTypes. Every other key must match a case in Serialize
 	/// and Deserialize below.
 	/// </summary>
-	protected int GetKeyImpl(Type type)
+	protected override int GetKeyImpl(Type type)
 	{
 		int result;
 		if (MagnificoSerializer.knownTypes.TryGetValue(type, out result))
@@ -497,7 +497,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 	/// The key selects the write routine, and value must be of the type paired with that key or the
 	/// cast throws. An unmatched key writes nothing and raises no error.
 	/// </summary>
-	protected internal void Serialize(int key, object value, ProtoWriter dest)
+	protected override void Serialize(int key, object value, ProtoWriter dest)
 	{
 		switch (key)
 		{
@@ -632,7 +632,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 	/// <summary>
 	/// An unmatched key returns null without reading, leaving the source positioned where it was.
 	/// </summary>
-	protected internal object Deserialize(int key, object value, ProtoReader source)
+	protected override object Deserialize(int key, object value, ProtoReader source)
 	{
 		switch (key)
 		{

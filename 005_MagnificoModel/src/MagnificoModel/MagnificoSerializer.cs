@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
 
-namespace MagnificoModel
-{
     public sealed partial class MagnificoSerializer: TypeModel
     {
         /// <summary>
@@ -1148,4 +1146,3 @@ namespace MagnificoModel
             return obj;
         }
     }
-}
