@@ -180,13 +180,13 @@ public static class ActionExtensions {
             }, Validity.MULTIPLE_AUTOMATON), StaticUtils.ValidityCondition(delegate () {
                 return card.type != CardType.PARATROOPER || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.PARATROOPER).Count == 0;
             }, Validity.MULTIPLE_PARATROOPER), StaticUtils.ValidityCondition(delegate () {
-                return card.type != CardType.MECHANICAL_TRANSMISSION || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.MECHANICAL_TRANSMISSION).Count < 6;
+                return card.type != CardType.MECHANICAL_TRANSMISSION_GEAR || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.MECHANICAL_TRANSMISSION_GEAR).Count < 6;
             }, Validity.MAX_MECHANICAL_TRANSMISSION_GEARS), StaticUtils.ValidityCondition(delegate () {
                 return card.type != CardType.MASTER_CONSTRUCTOR || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.MASTER_CONSTRUCTOR).Count == 0;
             }, Validity.MULTIPLE_MASTER_CONSTRUCTOR), StaticUtils.ValidityCondition(delegate () {
                 return card.type != CardType.MOTORIZED_TRANSPORT || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.MOTORIZED_TRANSPORT).Count == 0;
             }, Validity.MULTIPLE_MOTORIZED_TRANSPORT), StaticUtils.ValidityCondition(delegate () {
-                return card.type != CardType.BRIDGES || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.BRIDGES).Count == 0;
+                return card.type != CardType.BRIDGE || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.BRIDGE).Count == 0;
             }, Validity.MULTIPLE_BRIDGES)};
             return StaticUtils.ValidateConditions(conditions, StaticUtils.ValidateConditionsOperation.AND);
         }
@@ -209,7 +209,7 @@ public static class ActionExtensions {
         }, Validity.ATTACKS_INVASIONS_MAX_3), StaticUtils.ValidityCondition(delegate () {
             // An attack normally needs 50 coins, and each enabled bridges card lowers the need by
             // 20. For example, one bridges card needs 50 - 20 * 1 = 30.
-            return gsd.players[gsd.currentPlayerID].coins >= 50 - 20 * gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.BRIDGES).Count;
+            return gsd.players[gsd.currentPlayerID].coins >= 50 - 20 * gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.BRIDGE).Count;
         }, Validity.NOT_ENOUGH_MONEY), StaticUtils.ValidityCondition(delegate () {
             return gsd.adjacencyMatrix[a.regionID, a.regionID2];
         }, Validity.NOT_REACHABLE_REGION), StaticUtils.ValidityCondition(delegate () {
@@ -222,11 +222,11 @@ public static class ActionExtensions {
             return a.infantry < gsd.regions[a.regionID].infantry;
         }, Validity.INFANTRY_OUT_OF_RANGE), StaticUtils.ValidityCondition(delegate () {
             // An attack over sea alone, with no land link between the regions, needs enough
-            // infantry to beat the defender's coastal defenses. Each enabled amphibious landing
-            // card of the attacker adds one; each coastal defense card of the defender plus one
+            // infantry to beat the defender's submarines. Each enabled armored ship
+            // card of the attacker adds one; each submarine card of the defender plus one
             // base point subtracts. For example, 1 infantry with 0 landings against 0 defenses
             // gives 1 + (0 - 1) = 0, which is rejected. 2 infantry gives 1, which passes.
-            return !gsd.adjacencyMatrix.GetSeaAdjacency(a.regionID, a.regionID2) || gsd.adjacencyMatrix.GetLandAdjacency(a.regionID, a.regionID2) || a.infantry + (gsd.players[gsd.regions[a.regionID].ownerID].GetEnabledCardsOfType(CardType.AMPHIBIOUS_LANDINGS).Count - (gsd.players[gsd.regions[a.regionID2].ownerID].GetEnabledCardsOfType(CardType.COASTAL_DEFENSES).Count + 1)) > 0;
+            return !gsd.adjacencyMatrix.GetSeaAdjacency(a.regionID, a.regionID2) || gsd.adjacencyMatrix.GetLandAdjacency(a.regionID, a.regionID2) || a.infantry + (gsd.players[gsd.regions[a.regionID].ownerID].GetEnabledCardsOfType(CardType.ARMORED_SHIP).Count - (gsd.players[gsd.regions[a.regionID2].ownerID].GetEnabledCardsOfType(CardType.SUBMARINE).Count + 1)) > 0;
         }, Validity.SEA_ATTACK_UNEFFECTIVE), StaticUtils.ValidityCondition(delegate () {
             return a.airplane <= 0 || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.AIRPLANE).Count > 0;
         }, Validity.NO_AIRPLANE_PROJECT), StaticUtils.ValidityCondition(delegate () {
@@ -339,16 +339,16 @@ public static class ActionExtensions {
             return gsd.regions[a.regionID].castleLevel > 0;
         }, Validity.CASTLE_PRESENT), StaticUtils.ValidityCondition(delegate () {
             return !gsd.regions[a.regionID].castleJustBuild;
-        }, a.machineID != 0 ? Validity.DEPLOY_TANK_ALREADY_USED : Validity.DEPLOY_AIRPLANE_ALREADY_USED), StaticUtils.ValidityCondition(delegate () {
+        }, a.machineID != 0 ? Validity.TANK_CASTLE_JUST_BUILT_IN_TURN : Validity.AIRPLANE_CASTLE_JUST_BUILT_IN_TURN), StaticUtils.ValidityCondition(delegate () {
             return !gsd.regions[a.regionID].justConquered;
-        }, a.machineID != 0 ? Validity.DEPLOY_TANK_JUST_CONQUERED : Validity.DEPLOY_AIRPLANE_JUST_CONQUERED), StaticUtils.ValidityCondition(delegate () {
+        }, a.machineID != 0 ? Validity.TANK_REGION_JUST_CONQUERED_IN_TURN : Validity.AIRPLANE_REGION_JUST_CONQUERED_IN_TURN), StaticUtils.ValidityCondition(delegate () {
             // Deployments per region per turn are capped at 1, or 2 once the player has a master
             // constructor card.
             return gsd.regions[a.regionID].machineDeployedCount < (gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.MASTER_CONSTRUCTOR).Count <= 0 ? 1 : 2);
-        }, a.machineID != 0 ? Validity.DEPLOY_TANK_ONE_PER_TURN : Validity.DEPLOY_AIRPLANE_ONE_PER_TURN), StaticUtils.ValidityCondition(delegate () {
+        }, a.machineID != 0 ? Validity.TANK_MACHINE_ALREADY_DEPLOYED : Validity.AIRPLANE_MACHINE_ALREADY_DEPLOYED), StaticUtils.ValidityCondition(delegate () {
             // Deploying a machine costs 50 coins, or 40 for Magnifico.
             return gsd.players[gsd.currentPlayerID].coins >= (gsd.currentPlayerID != gsd.magnificoID ? 50 : 40);
-        }, a.machineID != 0 ? Validity.DEPLOY_TANK_NOT_ENOUGH_MONEY : Validity.DEPLOY_AIRPLANE_NOT_ENOUGH_MONEY), StaticUtils.ValidityCondition(delegate () {
+        }, a.machineID != 0 ? Validity.TANK_NOT_ENOUGH_MONEY : Validity.AIRPLANE_NOT_ENOUGH_MONEY), StaticUtils.ValidityCondition(delegate () {
             // An airplane (machineID 0) needs an airplane project, and a tank (machineID 1) needs
             // a tank project. Each of these two checks ignores the other id.
             return a.machineID != 0 || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.AIRPLANE).Count > 0;

@@ -47,8 +47,8 @@ public static class GameStateDataExtensions {
 	    
 	    var seaAttackLevelDelta = gsd.adjacencyMatrix.GetSeaAdjacency(attackerRegionID, defenderRegionID) &&
 	                              !gsd.adjacencyMatrix.GetLandAdjacency(attackerRegionID, defenderRegionID) ?
-	        Math.Min(0, gsd.players[attackerID].GetEnabledCardsOfType(CardType.NAVIGATE).Count - 
-	             (gsd.players[defenderID].GetEnabledCardsOfType(CardType.BLOCKADE).Count + 1)) : 0;
+	        Math.Min(0, gsd.players[attackerID].GetEnabledCardsOfType(CardType.ARMORED_SHIP).Count - 
+	             (gsd.players[defenderID].GetEnabledCardsOfType(CardType.SUBMARINE).Count + 1)) : 0;
 	    seaAttackLevelDelta = 0;
 	    // Infantry never goes below zero.
 	    var tmpAttackerInfantry = Math.Max(attackerArmy[0] + seaAttackLevelDelta, 0);

@@ -166,6 +166,174 @@ public static partial class Rules {
 		}
 	}
 
+	/// <summary>
+	/// Runs a whole game: setup, bases, then rounds of revenue, recruitment, auction and turns
+	/// until a player wins. It yields null only while a poll has no answer, so a caller whose
+	/// answers are always ready runs it to the end with a single MoveNext.
+	/// </summary>
+	public static IEnumerator	Game(RulesData rd) {
+		GameStateInitializer gsi = rd.gsi;
+		GameStateData gsd = rd.gsd;
+		int numberOfPlayers = gsi.numberOfPlayers;
+		// One generator for every draw, so the same seed and answers replay the same game.
+		System.Random randomGenerator = new System.Random(gsi.randomSeed);
+
+		gsd.targetVictoryPoints = gsi.targetVictoryPoints;
+		foreach (PlayerSetting playerSetting in gsi.playerSettings) {
+			Player player = new Player();
+			player.name = playerSetting.name;
+			// The fixed machines are the permanent airplane and tank of every player.
+			player.enabledCards.AddRange(gsd.fixedMachinesDeck.Select(card => ProtobufWrapper.ProtobufWrapper.Clone(card)));
+			gsd.players.Add(player);
+		}
+		if (gsi.cardsPack) gsd.projectsDeck.AddRange(gsd.expansionDeck);
+		ListExtensionsDll.Shuffle(gsd.projectsDeck, randomGenerator);
+		rd.StartGameEvent?.Invoke(gsi, numberOfPlayers);
+
+		for (int p = 0; p < numberOfPlayers; p++) {
+			SelectBaseAction selectBaseAction;
+			if (gsi.manualBaseSelection) {
+				rd.SelectBaseAction.Invoke(p);
+				while ((selectBaseAction = PollAction<SelectBaseAction>(rd, p)) == null) {
+					yield return null;
+				}
+			} else {
+				MAction[] validBases = ActionExtensions.SelectBaseActionCombinations(gsd).Where(kv => kv.Value == Validity.OK).Select(kv => kv.Key).ToArray();
+				selectBaseAction = (SelectBaseAction)validBases[randomGenerator.Next(validBases.Length)];
+				rd.SelectBaseAutomaticEvent?.Invoke(p);
+			}
+			Region baseRegion = gsd.regions[selectBaseAction.selectedRegionID];
+			baseRegion.ownerID = p;
+			if (gsd.liveMapData.startRegionResourceBundle != null) baseRegion.resourceBundle = gsd.liveMapData.startRegionResourceBundle;
+		}
+		rd.StartInitialRegionEvent?.Invoke();
+		for (int p = 0; p < numberOfPlayers; p++) {
+			rd.SetInitialRegionEvent?.Invoke(p, gsd.RegionsOwnedBy(p).First().regionId);
+		}
+		rd.EndInitialRegionEvent?.Invoke();
+
+		while (gsd.winnerID == -1) {
+			gsd.roundNumber++;
+			rd.StartRoundEvent?.Invoke(gsd.roundNumber);
+
+			int[] revenues = Enumerable.Range(0, numberOfPlayers).Select(p => gsd.RegionsOwnedBy(p).Sum(r => r.resourceBundle.revenue)).ToArray();
+			rd.StartRevenueEvent?.Invoke(revenues);
+			for (int p = 0; p < numberOfPlayers; p++) {
+				Player player = gsd.players[p];
+				player.coins += revenues[p];
+				rd.AddCoinEvent?.Invoke(p, revenues[p]);
+				player.statistics.maxRevenue = MagnificoOverrides.Mathf.Max(player.statistics.maxRevenue, revenues[p]);
+				player.statistics.averageRevenue += (revenues[p] - player.statistics.averageRevenue) / gsd.roundNumber;
+			}
+			rd.EndRevenueEvent?.Invoke();
+
+			rd.StartRecruitmentEvent?.Invoke(Enumerable.Range(0, numberOfPlayers).Select(p => gsd.RegionsOwnedBy(p).Sum(r => r.resourceBundle.recruitment)).ToArray());
+			foreach (Region region in gsd.regions.Where(r => r.ownerID != -1)) {
+				region.infantry += region.resourceBundle.recruitment;
+			}
+			rd.EndRecruitmentEvent?.Invoke();
+
+			gsd.auctionDeck = AuctionDrawCards(rd, numberOfPlayers);
+			rd.StartAuctionEvent?.Invoke(gsd.auctionDeck.ToArray());
+			foreach (Player player in gsd.players) player.bid = 0;
+			// Nobody is magnifico before the first auction, so player 0 bids first then.
+			foreach (int p in PlayerTurnEnumerator(numberOfPlayers, gsd.magnificoID == -1 ? 0 : gsd.magnificoID)) {
+				if (gsd.players[p].coins < 10) continue;
+				gsd.currentPlayerID = p;
+				rd.BidAction.Invoke(p);
+				BidAction bidAction;
+				while ((bidAction = PollAction<BidAction>(rd, p)) == null) {
+					yield return null;
+				}
+				gsd.players[p].bid = bidAction.offer;
+			}
+			gsd.magnificoID = gsd.players.IndexOf(PlayerMagnificoEnumerator(rd, gsd.magnificoID, numberOfPlayers).First());
+			rd.SetMagnificoEvent?.Invoke(gsd.magnificoID);
+			Player[] auctionOrder = PlayerAuctionEnumerator(rd, gsd.magnificoID, numberOfPlayers).ToArray();
+			rd.ShowAuctionSummaryEvent?.Invoke(auctionOrder.Select(player => gsd.players.IndexOf(player)).ToArray(), auctionOrder.Select(player => player.bid).ToArray());
+			foreach (Player player in auctionOrder) {
+				if (player.bid == 0 || gsd.auctionDeck.Count == 0) continue;
+				int p = gsd.players.IndexOf(player);
+				gsd.currentPlayerID = p;
+				rd.BidChoiceAction.Invoke(p);
+				BidChoiceAction bidChoiceAction;
+				while ((bidChoiceAction = PollAction<BidChoiceAction>(rd, p)) == null) {
+					yield return null;
+				}
+				// -1 passes and pays nothing.
+				if (bidChoiceAction.cardPosition != -1) {
+					player.disabledCards.Add(gsd.auctionDeck.DrawCard(bidChoiceAction.cardPosition));
+					player.coins -= player.bid;
+					rd.RemoveCoinEvent?.Invoke(p, player.bid);
+					rd.AuctionCardChosenEvent?.Invoke(p, bidChoiceAction.cardPosition);
+				}
+			}
+			rd.EndAuctionEvent?.Invoke();
+
+			foreach (int p in PlayerTurnEnumerator(numberOfPlayers, gsd.magnificoID)) {
+				Player player = gsd.players[p];
+				player.numberOfAttacks = 0;
+				player.numberOfMovements = 0;
+				player.movementState = 0;
+				player.castleBuiltInThisTurn = false;
+				player.motorizedTransportUsed = false;
+				foreach (Region region in gsd.regions) {
+					region.castleJustBuild = false;
+					region.justConquered = false;
+					region.castleJustUpgraded = false;
+					region.machineDeployedCount = 0;
+				}
+				gsd.currentPlayerID = p;
+				rd.StartPlayerTurnEvent?.Invoke(p);
+				while (gsd.winnerID == -1) {
+					rd.TurnAction.Invoke(p);
+					TurnAction turnAction;
+					while ((turnAction = PollAction<TurnAction>(rd, p)) == null) {
+						yield return null;
+					}
+					if (turnAction is EndTurnAction) break;
+					// A refused action is dropped and the player is asked again.
+					if (turnAction.IsValid(gsd) != Validity.OK) continue;
+					IEnumerator attack = null;
+					TypeSwitch.Do(
+						turnAction,
+						TypeSwitch.Case<ActivateProjectAction>(a => ProjectActivation(rd, p, a.cardPosition)),
+						TypeSwitch.Case<BuildCastleAction>(a => BuildCastle(rd, p, a.regionID)),
+						TypeSwitch.Case<UpgradeCastleAction>(a => UpgradeCastle(rd, p, a.regionID)),
+						TypeSwitch.Case<DeployMachineAction>(a => DeployMachine(rd, p, a.regionID, a.machineID)),
+						TypeSwitch.Case<InvasionAction>(a => Invasion(rd, p, a.regionID, a.regionID2, a.infantry, a.airplane, a.tank)),
+						TypeSwitch.Case<MovementAction>(a => Movement(rd, a.regionID, a.regionID2, a.infantry, a.airplane, a.tank)),
+						TypeSwitch.Case<AttackAction>(a => attack = Attack(rd, randomGenerator, p, a.regionID, a.regionID2, a.infantry, a.airplane, a.tank))
+					);
+					if (attack != null) {
+						while (attack.MoveNext()) {
+							yield return attack.Current;
+						}
+					}
+					UpdateExpectedVictoryPoints(rd);
+				}
+				if (gsd.winnerID != -1) break;
+				rd.EndPlayerTurnEvent?.Invoke(p);
+			}
+			if (gsd.winnerID != -1) break;
+
+			UpdateExpectedVictoryPoints(rd);
+			int[,] scoredPoints = new int[numberOfPlayers, 5];
+			numberOfPlayers.Times(i => {
+				5.Times(j => {
+					scoredPoints[i, j] = gsd.players[i].expectedVictoryPoints[j];
+				});
+			});
+			ScoringVictoryPoints(rd);
+			rd.EndRoundEvent?.Invoke(scoredPoints, gsd.players.Select(player => player.victoryPoints).ToArray());
+		}
+
+		IEnumerator victory = Victory(rd);
+		while (victory.MoveNext()) {
+			yield return victory.Current;
+		}
+	}
+
 	static IEnumerator	Victory(RulesData rd) {
 		int[] indexRank = (
 			rd.gsd.players
@@ -592,7 +760,7 @@ public static partial class Rules {
 		}
 
 		if (!waveOver) {
-			int numAttMultiGuns = rd.gsd.players[rd.gsd.activePlayerID].GetEnabledCardsOfType(CardType.MULTIGUN).Count;
+			int numAttMultiGuns = rd.gsd.players[rd.gsd.activePlayerID].GetEnabledCardsOfType(CardType.MULTI_GUN).Count;
 			int numAttBattleWagons = rd.gsd.players[rd.gsd.activePlayerID].GetEnabledCardsOfType(CardType.BATTLE_WAGON).Count;
 			int numAttBombards = rd.gsd.counterAssault ? 0 : rd.gsd.players[rd.gsd.activePlayerID].GetEnabledCardsOfType(CardType.BOMBARD).Count;
 			int defensivePower = 0;
@@ -681,12 +849,12 @@ public static partial class Rules {
 				paratrooperAirplaneBusy = 1;
 				DieResult dieResult = ThrowDice(rd, randomGenerator, 1, rd.gsd.activePlayerID)[0];
 				switch (dieResult) {
-				case DieResult.SUCCESS:
+				case DieResult.VITRUVIAN_MAN:
 					rd.gsd.castleMultiplier = 0;
 					break;
 				case DieResult.BLANK:
 					break;
-				case DieResult.FAILURE:
+				case DieResult.EXPLOSION:
 					rd.gsd.activeArmy[1]--;
 					totalAirplaneLost++;
 					paratrooperAirplaneBusy = 0;
@@ -695,7 +863,7 @@ public static partial class Rules {
 				rd.ParatrooperResultEvent?.Invoke(rd.gsd.activePlayerID, (int)dieResult);
 				if (rd.gsd.activeArmy[1] == 0) {
 					waveOver = true;
-				} else if (rd.gsd.activeArmy[1] - paratrooperAirplaneBusy > 0 && dieResult == DieResult.SUCCESS) {
+				} else if (rd.gsd.activeArmy[1] - paratrooperAirplaneBusy > 0 && dieResult == DieResult.VITRUVIAN_MAN) {
 					rd.PostParaAction.Invoke(rd.gsd.activePlayerID);
 					PostParaAction postParaAction;
 					while ((postParaAction = PollAction<PostParaAction>(rd, rd.gsd.activePlayerID)) == null) {
@@ -849,15 +1017,20 @@ public static partial class Rules {
 		return rtn;
 	}
 
+	/// <summary>Asks for the answer of playerID; null until that answer is a T.</summary>
+	static T PollAction<T>(RulesData rd, int playerID) where T : MAction {
+		return rd.PollEvent(playerID, typeof(T)) as T;
+	}
+
 	/// <summary>Throw a single die and updates the statistics on the associated player.</summary>
 	static DieResult ThrowDie(RulesData rd, System.Random randomGenerator, int playerID) {
 		int dieOutput;
 		DieResult rtn;
 		dieOutput = randomGenerator.Next(0, 6);
-		// Six outcomes, values 0 to 5: 0 to 2 give SUCCESS, 3 and 4 give BLANK and 5 gives
-		// FAILURE, so a die succeeds one time in two and fails one time in six. Every throw is
+		// Six outcomes, values 0 to 5: 0 to 2 give VITRUVIAN_MAN, 3 and 4 give BLANK and 5 gives
+		// EXPLOSION, so a die succeeds one time in two and fails one time in six. Every throw is
 		// recorded in the player's statistics.
-		rtn = dieOutput < 3 ? DieResult.SUCCESS : dieOutput < 5 ? DieResult.BLANK : DieResult.FAILURE;
+		rtn = dieOutput < 3 ? DieResult.VITRUVIAN_MAN : dieOutput < 5 ? DieResult.BLANK : DieResult.EXPLOSION;
 		rd.gsd.players[playerID].statistics.diceThrown.Add(rtn);
 		return rtn;
 	}
