@@ -19,7 +19,7 @@ public class RulesTests {
 
 	[Fact]
 	public void GameRunsToAWinnerAndDropsRefusedActions() {
-		var gsd = TestGame.State(5, 0);
+		var gsd = ExampleGame.State(5);
 		var gsi = new GameStateInitializer { playerSettings = new[] { new PlayerSetting { name = "A" }, new PlayerSetting { name = "B" } }, targetVictoryPoints = 12, randomSeed = 3 };
 		var answers = new Queue<MAction>();
 		var rd = Scripted(gsd, gsi, answers);
@@ -60,7 +60,7 @@ public class RulesTests {
 
 	[Fact]
 	public void GameWaitsForAMissingAnswer() {
-		var gsd = TestGame.State(5, 0);
+		var gsd = ExampleGame.State(5);
 		var gsi = new GameStateInitializer { playerSettings = new[] { new PlayerSetting { name = "A" }, new PlayerSetting { name = "B" } }, targetVictoryPoints = 12, manualBaseSelection = true };
 		var rd = new RulesData { gsd = gsd, gsi = gsi };
 		MAction answer = null;
@@ -90,7 +90,7 @@ public class RulesTests {
 	[Fact]
 	public void SeaCrossingLosesInfantryToSubmarines() {
 		var gsd = Battlefield();
-		gsd.players[1].enabledCards.Add(TestGame.Card(CardType.SUBMARINE));
+		gsd.players[1].enabledCards.Add(ExampleGame.Card(CardType.SUBMARINE));
 		gsd.regions[0].infantry = 5;
 		gsd.regions[4].infantry = 1;
 		var rd = Scripted(gsd, null, new Queue<MAction>());
@@ -149,12 +149,12 @@ public class RulesTests {
 		Assert.Equal(Validity.SEA_ATTACK_UNEFFECTIVE, new AttackAction { regionID = 0, regionID2 = 4, infantry = 1 }.IsValid(gsd));
 		gsd.players[0].coins = 30;
 		Assert.Equal(Validity.NOT_ENOUGH_MONEY, new AttackAction { regionID = 0, regionID2 = 1, infantry = 4 }.IsValid(gsd));
-		gsd.players[0].enabledCards.Add(TestGame.Card(CardType.BRIDGE));
+		gsd.players[0].enabledCards.Add(ExampleGame.Card(CardType.BRIDGE));
 		Assert.Equal(Validity.OK, new AttackAction { regionID = 0, regionID2 = 1, infantry = 4 }.IsValid(gsd));
 		gsd.regions[3].ownerID = gsd.regions[4].ownerID = -1;
 		Assert.Equal(Validity.LAST_REGION, new AttackAction { regionID = 0, regionID2 = 1, infantry = 4 }.IsValid(gsd));
 
-		gsd.players[0].disabledCards.Add(TestGame.Card(CardType.BRIDGE));
+		gsd.players[0].disabledCards.Add(ExampleGame.Card(CardType.BRIDGE));
 		Assert.Equal(Validity.MULTIPLE_BRIDGES, new ActivateProjectAction { cardPosition = 0 }.IsValid(gsd));
 	}
 }

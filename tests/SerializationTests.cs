@@ -19,10 +19,10 @@ public class SerializationTests {
 		gsd.roundNumber = 3;
 		gsd.tmpArmyAttacker = new[] { 3, 1, 0 };
 		gsd.waveTypeUsed = new[] { true, false, true };
-		gsd.auctionDeck.Add(TestGame.Card(CardType.SUBMARINE, 40, 2));
+		gsd.auctionDeck.Add(ExampleGame.Card(CardType.SUBMARINE, 40, 2));
 		Player p = gsd.players[1];
-		p.disabledCards.Add(TestGame.Card(CardType.WORK_OF_ART, 50, 3));
-		p.enabledCards.Add(TestGame.Card(CardType.BRIDGE));
+		p.disabledCards.Add(ExampleGame.Card(CardType.WORK_OF_ART, 50, 3));
+		p.enabledCards.Add(ExampleGame.Card(CardType.BRIDGE));
 		p.statistics.diceThrown.AddRange(new[] { DieResult.VITRUVIAN_MAN, DieResult.BLANK, DieResult.EXPLOSION });
 		p.statistics.tankResults.AddRange(new[] { 0, 2 });
 		p.statistics.maxRevenue = 70;

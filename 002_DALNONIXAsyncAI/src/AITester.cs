@@ -29,7 +29,7 @@ namespace DALNONIX.AsyncAI {
                     if (isError != null) {
                         onSimulationError(isError);
                     } else {
-                        onSimulationCompleted(gsi, gsd);
+                        onSimulationCompleted(gsii, gsdd);
                     }
                 }));
             }

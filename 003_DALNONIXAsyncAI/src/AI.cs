@@ -95,7 +95,7 @@ namespace DALNONIX.AsyncAI
             {
                 turnPossibleActions[typeof(T)] =
                     generator(gsd)
-                    .Where(kv => kv.Value == Validity.Valid)
+                    .Where(kv => kv.Value == Validity.OK)
                     .Select(kv => kv.Key)
                     .ToArray();
             }
@@ -405,7 +405,7 @@ namespace DALNONIX.AsyncAI
         {
             // These card types give nothing when owned twice, so a second copy scores -1 and falls
             // below any non-negative threshold.
-            if (card.type == CardType.NAVAL_AND_DEFENSIVE_SPEND_UP || card.type == CardType.DRAFTING)
+            if (card.type == CardType.AUTOMATON || card.type == CardType.PARATROOPER)
             {
                 if (gsd.players[playerId].GetEnabledCardsOfType(card.type).Count > 0)
                     return -1;
@@ -416,7 +416,7 @@ namespace DALNONIX.AsyncAI
                 // An airplane upgrade scores -1 once all upgrade slots are full. First() throws if
                 // no AIRPLANES card is enabled.
                 if (gsd.players[playerId].enabledCards.Count(c => c.IsAirplaneUpgrade()) >=
-                    gsd.players[playerId].GetEnabledCardsOfType(CardType.AIRPLANES).First().upgradeSlots)
+                    gsd.players[playerId].GetEnabledCardsOfType(CardType.AIRPLANE).First().upgradeSlots)
                 {
                     return -1;
                 }
@@ -473,7 +473,7 @@ namespace DALNONIX.AsyncAI
 
             // we will produce 3 invasions of about three regions
 
-            Region[] myRegions = gsd.regions.Where(region => region.ownerID == playerId && region.infantry >= 2).ToArray();
+            Region[] myRegions = gsd.regions.Where(region => region.ownerID == playerId && region.infantry >= 3).ToArray();
 
             // infantryCapacity holds infantry available in each region along a possible invasion
             // chain; a region one step further holds its best neighbour's value minus 1.
@@ -482,8 +482,8 @@ namespace DALNONIX.AsyncAI
             foreach (var region in myRegions)
                 infantryCapacity[region.regionId] = region.infantry;
 
-            // Only unowned regions next to our regions with at least 2 infantry can be invaded
-            // first.
+            // Only unowned regions next to our regions with at least 3 infantry can be invaded
+            // first: a source sends 2 and keeps 1.
             Region[] regionsOneStepAway =
                 (from region in myRegions
                  from rid in Utils.NeighbouringRegions(gsd, region.regionId)
@@ -1044,7 +1044,7 @@ namespace DALNONIX.AsyncAI
                         tank = Math.Min(target.castleLevel >= castleLevelToAirplane ? Math.Max(0, 6 - a.region.airplane) : 6, a.region.tank),
                         airplane = Math.Min(target.castleLevel < castleLevelToAirplane ? Math.Max(0, 6 - a.region.tank) : 6, a.region.airplane)
                     }
-                }).Where(a => a.a.IsValid(gsd) == Validity.Valid)
+                }).Where(a => a.a.IsValid(gsd) == Validity.OK)
                 .Select(a => new
                 {
                     a = a,
@@ -1081,7 +1081,7 @@ namespace DALNONIX.AsyncAI
                 }).Where(a => a.a.region.infantry > infantryLeftDefending &&
                     gsd.players[playerId].coins >= 
                     (gsd.magnificoID != playerId ? 100 : 90) &&
-                    a.deploy.IsValid(gsd) == Validity.Valid)
+                    a.deploy.IsValid(gsd) == Validity.OK)
                 .Select(a => new
                 {
                     a.deploy,
@@ -1162,7 +1162,7 @@ namespace DALNONIX.AsyncAI
                     regionID = region.regionId,
                     machineID = deployMachine
                 };
-                if (deployCost >= 1 && firstDeploy.IsValid(gsd) == Validity.Valid)
+                if (deployCost >= 1 && firstDeploy.IsValid(gsd) == Validity.OK)
                 {
                     deployed[deployMachine]++;
                     deployCost--;
@@ -1179,7 +1179,7 @@ namespace DALNONIX.AsyncAI
                     {
                         regionID = r.regionId,
                         machineID = deployMachine
-                    }.IsValid(gsd) == Validity.Valid)
+                    }.IsValid(gsd) == Validity.OK)
                     .OrderByDescending(r => new[] { r.airplane, r.tank }[deployMachine])
                     .Take(Math.Min(3, deployCost))
                     .ToList();
@@ -1350,8 +1350,8 @@ namespace DALNONIX.AsyncAI
         public AntiTankBombAction GetAntiTankBombAction(GameStateData gsd, int playerId, AIConfig config)
         {
             Player pl = gsd.players[gsd.regions[gsd.attackerRegionID].ownerID];
-            int range = pl.GetEnabledCardsOfType(CardType.HIGH_RANGE)[0].hits +
-                pl.GetEnabledCardsOfType(CardType.STRATEGIC_BOMBING).Count +
+            int range = pl.GetEnabledCardsOfType(CardType.TANK)[0].hits +
+                pl.GetEnabledCardsOfType(CardType.CANNON_LIGHTER).Count +
                 2 * pl.GetEnabledCardsOfType(CardType.ANTI_TANK_BOMB).Count;
 
             int castleLevel = gsd.regions[gsd.defenderRegionID].castleLevel;
@@ -1371,7 +1371,7 @@ namespace DALNONIX.AsyncAI
             bool[] enabledWaves = new bool[4];
 
             foreach (var wca in ActionExtensions.WaveConfigurationActionCombinations(gsd)
-                .Where(kv => kv.Value == Validity.Valid)
+                .Where(kv => kv.Value == Validity.OK)
                 .Select(kv => kv.Key as WaveConfigurationAction))
                 enabledWaves[wca.type] = true;
 
@@ -1379,17 +1379,17 @@ namespace DALNONIX.AsyncAI
             {
                 if (enabledWaves[(int)WaveType.CANNAN])
                     return new WaveConfigurationAction { type = (int)WaveType.CANNAN };
-                else if (enabledWaves[(int)WaveType.ANTITANK] && gsd.players[playerId].GetEnabledCardsOfType(CardType.HIGH_RANGE)[0].hits +
+                else if (enabledWaves[(int)WaveType.ANTITANK] && gsd.players[playerId].GetEnabledCardsOfType(CardType.TANK)[0].hits +
                         gsd.players[playerId].GetEnabledCardsOfType(CardType.ANTI_TANK_BOMB).Count * 2
-                        + gsd.players[playerId].GetEnabledCardsOfType(CardType.STRATEGIC_BOMBING).Count -
+                        + gsd.players[playerId].GetEnabledCardsOfType(CardType.CANNON_LIGHTER).Count -
                         gsd.regions[gsd.defenderRegionID].castleLevel > 0)
                     return new WaveConfigurationAction { type = (int)WaveType.ANTITANK };
                 else
                     // feast of ares
                     if (enabledWaves[(int)WaveType.FEAST_OF_ARES] && Math.Min(
-                        gsd.tmpArmyAttacker[0] * 2, gsd.tmpArmyAttacker[0] + gsd.players[playerId].GetEnabledCardsOfType(CardType.EXPEDITIONARY_MARKS).Count)
+                        gsd.tmpArmyAttacker[0] * 2, gsd.tmpArmyAttacker[0] + gsd.players[playerId].GetEnabledCardsOfType(CardType.MULTI_GUN).Count)
                         > Math.Max(0, gsd.regions[gsd.defenderRegionID].castleLevel -
-                        gsd.players[playerId].GetEnabledCardsOfType(CardType.INVESTMENTS).Count))
+                        gsd.players[playerId].GetEnabledCardsOfType(CardType.BOMBARD).Count))
                     {
                         return new WaveConfigurationAction { type = (int)WaveType.FEAST_OF_ARES };
                     }

@@ -1,5 +1,3 @@
-using DALNONIX.ActionEngine;
-using DALNONIX.Magnifico;
 using ProtobufWrapper;
 
 namespace DALNONIX.AsyncAI
@@ -18,7 +16,7 @@ namespace DALNONIX.AsyncAI
 			foreach (MAction a in actionsBefore)
 			{
 				// Each action is checked against the state left by the ones before it.
-				if (a.IsValid(gameState.gsd) != Validity.VALID) return false;
+				if (a.IsValid(gameState.gsd) != Validity.OK) return false;
 				// Matches on the simple type name, so a subclass of MovementAction or
 				// DeployMachineAction falls to default and makes the result false.
 				switch (a.GetType().Name)
@@ -34,7 +32,7 @@ namespace DALNONIX.AsyncAI
 					default: return false;
 				}
 			}
-			return aa.IsValid(gameState.gsd) == Validity.VALID;
+			return aa.IsValid(gameState.gsd) == Validity.OK;
 		}
 	}
 }

@@ -7,12 +7,12 @@ namespace DALNONIX.AsyncAI {
 		/// <summary>
 		/// Carte di attacco rilevanti per la rete neurale; consigliato ordinarlo secondo CardType enum.
 		/// </summary>
-		public static CardType[] attackerRelevantCards = new CardType[] { CardType.UpgradeAirplane, (CardType)4, CardType.UpgradeTank, CardType.ModernArms, CardType.Mercenary, (CardType)10, (CardType)11, (CardType)12, (CardType)13, (CardType)15 };
+		public static CardType[] attackerRelevantCards = new CardType[] { CardType.GYROSCOPE, (CardType)4, CardType.MECHANICAL_TRANSMISSION_GEAR, CardType.CANNON_LIGHTER, CardType.MULTI_CANNON, (CardType)10, (CardType)11, (CardType)12, (CardType)13, (CardType)15 };
 
 		/// <summary>
 		/// Carte di difesa rilevanti per la rete neurale; consigliato ordinarlo secondo CardType enum.
 		/// </summary>
-		public static CardType[] defenderRelevantCards = new CardType[] { CardType.UpgradeAirplane, (CardType)3, (CardType)5, CardType.UpgradeTank, CardType.ModernArms, CardType.Mercenary, (CardType)9, (CardType)10, (CardType)11, (CardType)14, (CardType)16 };
+		public static CardType[] defenderRelevantCards = new CardType[] { CardType.GYROSCOPE, (CardType)3, (CardType)5, CardType.MECHANICAL_TRANSMISSION_GEAR, CardType.CANNON_LIGHTER, CardType.MULTI_CANNON, (CardType)9, (CardType)10, (CardType)11, (CardType)14, (CardType)16 };
 
 		/// <summary>
 		/// Conteggi massimi delle varie carte. Indici corrispondenti ai valori CardType enum.

@@ -1,4 +1,3 @@
-using ActionEngine;
 using System;
 using System.Linq;
 
@@ -102,19 +101,19 @@ namespace DALNONIX.AsyncAI {
 		public static float AirplaneEffectiveness(GameStateData gsd, int playerId) {
 			// Zero without the permanent card; otherwise half its hits, multiplied by one plus the
 			// upgrade count, e.g. 4 hits with 1 upgrade gives 4.
-			return gsd.players[playerId].GetEnabledCardsOfType(CardType.AirplanePermanent).Count == 0 ? 0 : 0.5f * (gsd.players[playerId].GetEnabledCardsOfType(CardType.AirplanePermanent)[0].hits * (1 + gsd.players[playerId].GetEnabledCardsOfType(CardType.UpgradeAirplane).Count));
+			return gsd.players[playerId].GetEnabledCardsOfType(CardType.AIRPLANE).Count == 0 ? 0 : 0.5f * (gsd.players[playerId].GetEnabledCardsOfType(CardType.AIRPLANE)[0].hits * (1 + gsd.players[playerId].GetEnabledCardsOfType(CardType.GYROSCOPE).Count));
 		}
 
 		/// <summary>
 		/// Restituisci l'efficacia dei carri.
 		/// </summary>
 		public static float TankEffectiveness(GameStateData gsd, int playerId) {
-			var tankCard = gsd.players[playerId].GetEnabledCardsOfType(CardType.TankPermanent).FirstOrDefault();
+			var tankCard = gsd.players[playerId].GetEnabledCardsOfType(CardType.TANK).FirstOrDefault();
 			if (tankCard == null) { return 0; }
-			var hits = tankCard.hits + gsd.players[playerId].GetEnabledCardsOfType(CardType.ModernArms).Count + gsd.players[playerId].GetEnabledCardsOfType(CardType.Mercenary).Count * 2;
+			var hits = tankCard.hits + gsd.players[playerId].GetEnabledCardsOfType(CardType.CANNON_LIGHTER).Count + gsd.players[playerId].GetEnabledCardsOfType(CardType.MULTI_CANNON).Count * 2;
 			// Each UpgradeTank card removes one die; battleDice indexes the weight tables, so it
 			// must stay between 0 and 12.
-			var battleDice = tankCard.dice - gsd.players[playerId].GetEnabledCardsOfType(CardType.UpgradeTank).Count;
+			var battleDice = tankCard.dice - gsd.players[playerId].GetEnabledCardsOfType(CardType.MECHANICAL_TRANSMISSION_GEAR).Count;
 			var x0Weight = new float[] { 1f, 0.83333f, 0.69444f, 0.5787f, 0.48225f, 0.40188f, 0.3349f, 0.27908f, 0.23257f, 0.19381f, 0.16151f, 0.13459f, 0.11216f };
 			var x1Weight = new float[] { 0f, 0.16667f, 0.27778f, 0.34722f, 0.3858f, 0.40188f, 0.40188f, 0.39071f, 0.37211f, 0.34885f, 0.32301f, 0.29609f, 0.26918f };
 			// hits / 2 is integer division, so 3 hits adds 1 times the second weight.
@@ -126,7 +125,7 @@ namespace DALNONIX.AsyncAI {
 		/// </summary>
 		public static int AttackCost(GameStateData gsd, int playerId) {
 			// Each discount card lowers the base 50 by 20: one card gives 30.
-			return (50 - gsd.players[playerId].GetEnabledCardsOfType(CardType.DefaultAttackDiscount).Count * 20);
+			return (50 - gsd.players[playerId].GetEnabledCardsOfType(CardType.BRIDGE).Count * 20);
 		}
 
 		/// <summary>
@@ -141,7 +140,7 @@ namespace DALNONIX.AsyncAI {
 		/// <summary>
 		/// Restituisci la percentuale di successo della simulazione del combattimento data come input.
 		/// </summary>
-		public static float AttackSuccessRate(GameStateData gsd, int regionID, int regionID2, int infantry, int airplane, int tank, Random random, int simulations = 1, bool useNeural = true) {
+		public static float AttackSuccessRate(GameStateData gsd, int regionID, int regionID2, int infantry, int airplane, int tank, Random random, int simulations = 1, bool useNeural = true, bool autodestruction = false) {
 			if (useNeural) {
 				var inputs = CombatNeuralUtils.GetNeuralInputsForCombat(gsd, regionID, regionID2, infantry, airplane, tank);
 				// The network's first output is taken directly as the success probability.
@@ -153,13 +152,13 @@ namespace DALNONIX.AsyncAI {
 				var rulesData = new RulesData {
 					gsd = clientGsd,
 					PollEvent = (playerId, type) => { return autoDestructionConfigurationActions.Dequeue(); },
-					AutoDestructionAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AutoDestructionAction { airplaneAutoDestruction = false, tankAutoDestruction = false }); },
-					WaveConfigurationAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetWaveConfigurationAction(rd.gsd, playerId, LogCallback)); },
-					GreatCannonAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetGreatCannonAction(rd.gsd, playerId, LogCallback)); },
-					ParaAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetParaAction(rd.gsd, playerId, LogCallback)); },
-					PostParaAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetPostParaAction(rd.gsd, playerId, LogCallback)); },
-					MissileAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetMissileAction(rd.gsd, playerId, LogCallback)); },
-					AntiTankBombAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetAntiTankBombAction(rd.gsd, playerId, LogCallback)); }
+					AutoDestructionAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AutoDestructionAction { airplaneAutoDestruction = autodestruction, tankAutoDestruction = autodestruction }); },
+					WaveConfigurationAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetWaveConfigurationAction(rd.gsd, playerId, null)); },
+					GreatCannonAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetGreatCannonAction(rd.gsd, playerId, null)); },
+					ParaAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetParaAction(rd.gsd, playerId, null)); },
+					PostParaAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetPostParaAction(rd.gsd, playerId, null)); },
+					MissileAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetMissileAction(rd.gsd, playerId, null)); },
+					AntiTankBombAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetAntiTankBombAction(rd.gsd, playerId, null)); }
 				}; rd = rulesData;
 				var consideredPlayerId = gsd.regions[regionID].ownerID;
 				for (var i = 0; i < simulations; i++) {

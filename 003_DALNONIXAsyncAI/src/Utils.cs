@@ -47,21 +47,21 @@ namespace DALNONIX.AsyncAI
             // defense cards take off 2.
             if (gsd.adjacencyMatrix.GetSeaAdjacency(regionID, regionID2) && !gsd.adjacencyMatrix.GetLandAdjacency(regionID, regionID2))
             {
-                soldiers -= Math.Max(0, 1 + gsd.players[playerSource].GetEnabledCardsOfType(CardType.Amphibious_Assault).Count - gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Amphibious_Defense).Count);
+                soldiers -= Math.Max(0, 1 + gsd.players[playerSource].GetEnabledCardsOfType(CardType.ARMORED_SHIP).Count - gsd.players[playerTarget].GetEnabledCardsOfType(CardType.SUBMARINE).Count);
             }
 
             float airplane = gsd.regions[regionID2].airplane;
             float tank = gsd.regions[regionID2].tank;
 
             // Technology and statistics cards, offensive and defensive
-            int aaGun = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.AA_Gun).Count;
-            int defendingFighter = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Defend_Fighter).Count;
-            int shore = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Shore).Count;
-            int offendingFighter = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Offend_Fighter).Count;
-            Card artillery = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Artillery).FirstOrDefault();
-            int defendingArmour = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Defend_Armour).Count;
-            int defendingInfantry = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Defend_Infantry).Count;
-            int defendingMobile = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Defend_Mobile).Count;
+            int aaGun = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.BATTLE_WAGON).Count;
+            int defendingFighter = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MULTI_CANNON).Count;
+            int shore = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.BOMBARD).Count;
+            int offendingFighter = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.GYROSCOPE).Count;
+            Card artillery = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.TANK).FirstOrDefault();
+            int defendingArmour = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MECHANICAL_TRANSMISSION_GEAR).Count;
+            int defendingInfantry = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MULTI_GUN).Count;
+            int defendingMobile = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.CANNON_LIGHTER).Count;
             // Castle level is capped at 5. It is read from the source region, not the target.
             int castleLevel = Math.Min(5, gsd.regions[regionID].castleLevel);
 
@@ -69,7 +69,7 @@ namespace DALNONIX.AsyncAI
             // third of the soldiers. The castle penalty, reduced by shore cards, is taken off
             // last, and the result is floored at 0.
             toRet = Math.Max(0, soldiers / 2 + Math.Min(soldiers / 2, defendingInfantry) + Math.Min(soldiers / 3, aaGun) - Math.Max(0, castleLevel - shore));
-            if (airplane > 0 && gsd.players[playerTarget].GetEnabledCardsOfType(CardType.Offend_Recon).Count != 0)
+            if (airplane > 0 && gsd.players[playerTarget].GetEnabledCardsOfType(CardType.AIRPLANE).Count != 0)
             {
                 toRet += airplane / 2 + Math.Min(airplane / 2, offendingFighter);
             }
