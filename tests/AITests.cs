@@ -45,10 +45,8 @@ public class AITests {
 	}
 
 	static GameStateData Skirmish(int defenders) {
-		var gsd = TestGame.State(5, 2);
-		gsd.regions[0].ownerID = 0;
+		var gsd = TestGame.Battlefield();
 		gsd.regions[0].infantry = 7;
-		foreach (int r in new[] { 1, 3 }) gsd.regions[r].ownerID = 1;
 		gsd.regions[1].infantry = defenders;
 		return gsd;
 	}
@@ -76,7 +74,6 @@ public class AITests {
 		foreach (int coins in new[] { 10, 57, 230 }) {
 			foreach (bool emptyDeck in new[] { true, false }) {
 				var gsd = Skirmish(2);
-				gsd.magnificoID = 1;
 				gsd.roundNumber = 2;
 				gsd.players[0].coins = coins;
 				if (!emptyDeck) gsd.auctionDeck.Add(ExampleGame.Card(CardType.MULTI_GUN));
@@ -131,7 +128,6 @@ public class AITests {
 	[Fact]
 	public void WillBeValidPlaysTheMovementsBeforeTheAttack() {
 		var gsd = Skirmish(2);
-		gsd.currentPlayerID = 0;
 		gsd.regions[0].infantry = 1;
 		// region 4 reaches region 0 by sea
 		gsd.regions[4].ownerID = 0;

@@ -78,18 +78,9 @@ public class RulesTests {
 		Assert.Equal(40, gsd.regions[2].resourceBundle.revenue);
 	}
 
-	static GameStateData Battlefield() {
-		var gsd = TestGame.State(5, 2);
-		gsd.currentPlayerID = 0;
-		gsd.magnificoID = 1;
-		foreach (int r in new[] { 0, 2 }) gsd.regions[r].ownerID = 0;
-		foreach (int r in new[] { 1, 3, 4 }) gsd.regions[r].ownerID = 1;
-		return gsd;
-	}
-
 	[Fact]
 	public void SeaCrossingLosesInfantryToSubmarines() {
-		var gsd = Battlefield();
+		var gsd = TestGame.Battlefield();
 		gsd.players[1].enabledCards.Add(ExampleGame.Card(CardType.SUBMARINE));
 		gsd.regions[0].infantry = 5;
 		gsd.regions[4].infantry = 1;
@@ -107,7 +98,7 @@ public class RulesTests {
 
 	[Fact]
 	public void WonAssaultGivesRegionAndBothSidesMachines() {
-		var gsd = Battlefield();
+		var gsd = TestGame.Battlefield();
 		gsd.regions[0].infantry = 7;
 		gsd.regions[0].airplane = 1;
 		gsd.regions[1].infantry = 1;
@@ -133,7 +124,7 @@ public class RulesTests {
 
 	[Fact]
 	public void IsValidReportsItsOwnRefusals() {
-		var gsd = Battlefield();
+		var gsd = TestGame.Battlefield();
 		gsd.players[0].coins = 100;
 		gsd.regions[0].infantry = 5;
 		gsd.regions[2].castleLevel = 1;

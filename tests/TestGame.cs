@@ -14,4 +14,16 @@ public static class TestGame {
 		}
 		return gsd;
 	}
+
+	/// <summary>
+	/// Two players at war: player 0 holds regions 0 and 2, player 1 regions 1, 3 and 4.
+	/// </summary>
+	public static GameStateData Battlefield() {
+		var gsd = State(5, 2);
+		gsd.currentPlayerID = 0;
+		gsd.magnificoID = 1;
+		foreach (int r in new[] { 0, 2 }) gsd.regions[r].ownerID = 0;
+		foreach (int r in new[] { 1, 3, 4 }) gsd.regions[r].ownerID = 1;
+		return gsd;
+	}
 }
