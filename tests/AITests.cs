@@ -81,6 +81,26 @@ public class AITests {
 				Assert.InRange(offer, 10, coins);
 			}
 		}
+		// with an empty deck and fewer than 10 coins the offer stays at the minimum
+		var poor = Skirmish(2);
+		poor.players[0].coins = 5;
+		Assert.Equal(10, ai.GetBidAction(poor, 0, config).offer);
+	}
+
+	[Fact]
+	public void AttackTargetsAreWeighedByTheirOwnReward() {
+		var config = ExampleGame.AIConfigs(1)[0];
+		// the attack plan goes first, then the end of the turn
+		config.turnActionPriority = Enumerable.Range(0, 8).Select(i => i == 7 ? 0f : 1f).ToArray();
+		config.attackValueThreshold = 100;
+		var gsd = Skirmish(2);
+		foreach (Region r in gsd.regions) r.resourceBundle = new RegionResourceBundle();
+		gsd.regions[1].resourceBundle = new RegionResourceBundle { revenue = 1000 };
+
+		MAction[] plan = new AI().GetTurnAction(gsd, 0, config);
+
+		var attack = Assert.IsType<AttackAction>(plan[0]);
+		Assert.Equal(1, attack.regionID2);
 	}
 
 	[Fact]

@@ -94,6 +94,39 @@ public class RulesTests {
 		// 0 armored ships against 1 submarine + 1: two of the three infantry are lost
 		Assert.Equal(1, landed);
 		Assert.Equal(1, gsd.players[0].statistics.seaAttacks);
+
+		// with every infantry lost the attack is lost without combat and still ends
+		gsd = TestGame.Battlefield();
+		gsd.players[1].enabledCards.Add(ExampleGame.Card(CardType.SUBMARINE));
+		gsd.regions[0].infantry = 5;
+		gsd.regions[4].infantry = 1;
+		gsd.regions[4].tank = 1;
+		rd = Scripted(gsd, null, new Queue<MAction>());
+		int state = -1, prompts = 0;
+		rd.AutoDestructionAction = p => prompts++;
+		rd.EndAttackEvent = (s, from, to) => state = s;
+
+		attack = Rules.Attack(rd, new Random(1), 0, 0, 4, 2, 0, 0);
+		while (attack.MoveNext()) { }
+
+		Assert.Equal(2, state);
+		Assert.Equal(0, prompts);
+		Assert.Equal(1, gsd.players[0].numberOfAttacks);
+		Assert.Equal(1, gsd.players[0].statistics.combatLost);
+		Assert.Equal(-1, gsd.tmpAttackState);
+		Assert.Equal(1, gsd.regions[4].tank);
+		Assert.Equal(3, gsd.regions[0].infantry);
+	}
+
+	[Fact]
+	public void TypeSwitchRunsTheCaseOfAnInstanceOrAType() {
+		var seen = new List<string>();
+		foreach (object source in new object[] { new AttackAction(), typeof(AttackAction), typeof(EndTurnAction) }) {
+			TypeSwitch.Do(source,
+				TypeSwitch.Case<AttackAction>(a => seen.Add("attack")),
+				TypeSwitch.Default(() => seen.Add("default")));
+		}
+		Assert.Equal(new[] { "attack", "attack", "default" }, seen);
 	}
 
 	[Fact]

@@ -243,13 +243,11 @@ public static class ActionExtensions {
             // Airplanes and tanks together are capped at 6 per attack, independent of the infantry
             // cap of 6.
             return a.airplane + a.tank <= 6;
-        }, Validity.AIRPLANE_TANK_MAX_6), StaticUtils.ValidityCondition(delegate () {
-            // The failure code of this condition is read when the conditions array is built, while
-            // canBeDamagedValidity still holds ERROR. The result of CanBeDamaged stored by the
-            // delegate therefore never reaches the Validity reported for this condition.
+        }, Validity.AIRPLANE_TANK_MAX_6), delegate () {
+            // The reason CanBeDamaged gives is reported as it is.
             canBeDamagedValidity = gsd.CanBeDamaged(gsd.currentPlayerID, a.regionID, gsd.regions[a.regionID2].ownerID, a.regionID2, new int[] { a.infantry, a.airplane, a.tank }, new int[] { gsd.regions[a.regionID2].infantry, gsd.regions[a.regionID2].airplane, gsd.regions[a.regionID2].tank });
-            return canBeDamagedValidity == Validity.OK;
-        }, canBeDamagedValidity), StaticUtils.ValidityCondition(delegate () {
+            return canBeDamagedValidity;
+        }, StaticUtils.ValidityCondition(delegate () {
             // The defender must own more than one region, so an attack can never take a player's
             // last region.
             return gsd.RegionsOwnedBy(gsd.regions[a.regionID2].ownerID).Count() > 1;
@@ -334,10 +332,9 @@ public static class ActionExtensions {
         Func<Validity>[] conditions = {StaticUtils.ValidityCondition(delegate () {
             return gsd.regions[a.regionID].ownerID == gsd.currentPlayerID;
         }, Validity.NOT_OWNED_REGION), StaticUtils.ValidityCondition(delegate () {
-            // A machine can only be deployed in a region with a castle. The failure code reused
-            // here is CASTLE_PRESENT.
+            // A machine can only be deployed in a region with a castle.
             return gsd.regions[a.regionID].castleLevel > 0;
-        }, Validity.CASTLE_PRESENT), StaticUtils.ValidityCondition(delegate () {
+        }, Validity.CASTLE_NOT_PRESENT), StaticUtils.ValidityCondition(delegate () {
             return !gsd.regions[a.regionID].castleJustBuild;
         }, a.machineID != 0 ? Validity.TANK_CASTLE_JUST_BUILT_IN_TURN : Validity.AIRPLANE_CASTLE_JUST_BUILT_IN_TURN), StaticUtils.ValidityCondition(delegate () {
             return !gsd.regions[a.regionID].justConquered;

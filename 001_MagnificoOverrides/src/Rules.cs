@@ -523,18 +523,19 @@ public static partial class Rules {
 			rd.gsd.tmpArmyAttacker[0] = MagnificoOverrides.Mathf.Max(0, rd.gsd.tmpArmyAttacker[0] + MagnificoOverrides.Mathf.Min(armoredShips - (submarines + 1), 0));
 			rd.PierAttackEvent?.Invoke(rd.gsd.tmpArmyAttacker[0], submarines, armoredShips);
 			if (rd.gsd.tmpArmyAttacker[0] == 0) {
-				// When every attacking infantry is lost at sea, the machines of both sides stay on
-				// the defended region and combat ends without touching owner or infantry.
+				// When every attacking infantry is lost at sea, the attack is lost (state 2) with no
+				// combat: the machines of both sides stay on the defended region, and owner and
+				// infantry are not touched.
 				rd.gsd.regions[regionID2].airplane = rd.gsd.tmpArmyAttacker[1] + rd.gsd.tmpArmyDefender[1];
 				rd.gsd.regions[regionID2].tank = rd.gsd.tmpArmyAttacker[2] + rd.gsd.tmpArmyDefender[2];
-				yield break;
+				rd.gsd.tmpAttackState = 2;
 			}
 		} else {
 			rd.gsd.players[attackerPlayerID].statistics.landAttacks++;
 		}
 
-		// The defender may destroy its own machines.
-		if (rd.gsd.tmpArmyDefender[1] + rd.gsd.tmpArmyDefender[2] > 0) {
+		// The defender may destroy its own machines, unless the attack is already lost at sea.
+		if (rd.gsd.tmpAttackState == 0 && rd.gsd.tmpArmyDefender[1] + rd.gsd.tmpArmyDefender[2] > 0) {
 			rd.AutoDestructionAction.Invoke(defenderPlayerID);
 			AutoDestructionAction autoDestructionAction;
 			// The coroutine yields until the player answers, so the caller has to keep stepping
@@ -552,7 +553,7 @@ public static partial class Rules {
 			}
 		}
 
-		rd.StartCombatEvent?.Invoke();
+		if (rd.gsd.tmpAttackState == 0) rd.StartCombatEvent?.Invoke();
 
 		// The cannon needs more than one infantry because a 10% misfire costs one infantry, and an
 		// attack left with 0 infantry is lost (state 2).

@@ -26,7 +26,7 @@ public static class TypeSwitch
     {
         return new CaseInfo()
         {
-            Action = (x) => action((T)x),
+            Action = (x) => action(x is T ? (T)x : default(T)),
             Target = typeof(T)
         };
     }

@@ -277,7 +277,7 @@ namespace DALNONIX.AsyncAI
                     // just offers a random value
                     return new BidAction()
                     {
-                        offer = 10 * random.Next(1, gsd.players[playerId].coins / 10)
+                        offer = 10 * random.Next(1, Math.Max(1, gsd.players[playerId].coins / 10))
                     };
                 }
             }
@@ -909,7 +909,7 @@ namespace DALNONIX.AsyncAI
                 from rid in Utils.NeighbouringRegions (gsd, region.regionId)
                 select new{ region = region, rid = rid })
                 .Where (a => gsd.regions [a.rid].ownerID != playerId &&
-                toCastles == (gsd.regions [a.rid].castleLevel > 0) && Utils.AttackOrInvasionReward (gsd, a.region.regionId, config, playerId, cache) > config.attackValueThreshold)
+                toCastles == (gsd.regions [a.rid].castleLevel > 0) && Utils.AttackOrInvasionReward (gsd, a.rid, config, playerId, cache) > config.attackValueThreshold)
                 .Select (a => gsd.regions [a.rid]).Distinct ().ToArray ();
             int n = targets.Length;
             if (n == 0)
