@@ -78,12 +78,20 @@ public class RulesTests {
 		Assert.Equal(40, gsd.regions[2].resourceBundle.revenue);
 	}
 
-	[Fact]
-	public void SeaCrossingLosesInfantryToSubmarines() {
+	/// <summary>
+	/// Region 0 of player 0 faces region 4 across the sea, and player 1 has a submarine.
+	/// </summary>
+	static GameStateData SeaCrossing() {
 		var gsd = TestGame.Battlefield();
 		gsd.players[1].enabledCards.Add(ExampleGame.Card(CardType.SUBMARINE));
 		gsd.regions[0].infantry = 5;
 		gsd.regions[4].infantry = 1;
+		return gsd;
+	}
+
+	[Fact]
+	public void SeaCrossingLosesInfantryToSubmarines() {
+		var gsd = SeaCrossing();
 		var rd = Scripted(gsd, null, new Queue<MAction>());
 		int landed = -1;
 		rd.PierAttackEvent = (infantry, submarines, ships) => landed = infantry;
@@ -96,10 +104,7 @@ public class RulesTests {
 		Assert.Equal(1, gsd.players[0].statistics.seaAttacks);
 
 		// with every infantry lost the attack is lost without combat and still ends
-		gsd = TestGame.Battlefield();
-		gsd.players[1].enabledCards.Add(ExampleGame.Card(CardType.SUBMARINE));
-		gsd.regions[0].infantry = 5;
-		gsd.regions[4].infantry = 1;
+		gsd = SeaCrossing();
 		gsd.regions[4].tank = 1;
 		rd = Scripted(gsd, null, new Queue<MAction>());
 		int state = -1, prompts = 0;
