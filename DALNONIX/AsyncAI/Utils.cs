@@ -54,30 +54,30 @@ namespace DALNONIX.AsyncAI
             float tank = gsd.regions[regionID2].tank;
 
             // Technology and statistics cards, offensive and defensive
-            int aaGun = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.BATTLE_WAGON).Count;
-            int defendingFighter = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MULTI_CANNON).Count;
-            int shore = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.BOMBARD).Count;
-            int offendingFighter = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.GYROSCOPE).Count;
-            Card artillery = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.TANK).FirstOrDefault();
-            int defendingArmour = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MECHANICAL_TRANSMISSION_GEAR).Count;
-            int defendingInfantry = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MULTI_GUN).Count;
-            int defendingMobile = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.CANNON_LIGHTER).Count;
+            int battleWagons = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.BATTLE_WAGON).Count;
+            int multiCannons = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MULTI_CANNON).Count;
+            int bombards = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.BOMBARD).Count;
+            int gyroscopes = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.GYROSCOPE).Count;
+            Card tankCard = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.TANK).FirstOrDefault();
+            int mechanicalTransmissionGears = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MECHANICAL_TRANSMISSION_GEAR).Count;
+            int multiGuns = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.MULTI_GUN).Count;
+            int cannonLighters = gsd.players[playerTarget].GetEnabledCardsOfType(CardType.CANNON_LIGHTER).Count;
             // Castle level is capped at 5. It is read from the source region, not the target.
             int castleLevel = Math.Min(5, gsd.regions[regionID].castleLevel);
 
-            // Half the soldiers always count. Infantry and AA gun cards each add at most half or a
-            // third of the soldiers. The castle penalty, reduced by shore cards, is taken off
-            // last, and the result is floored at 0.
-            toRet = Math.Max(0, soldiers / 2 + Math.Min(soldiers / 2, defendingInfantry) + Math.Min(soldiers / 3, aaGun) - Math.Max(0, castleLevel - shore));
+            // Half the soldiers always count. Multi gun and battle wagon cards each add at most half
+            // or a third of the soldiers. The castle penalty, reduced by bombard cards, is taken
+            // off last, and the result is floored at 0.
+            toRet = Math.Max(0, soldiers / 2 + Math.Min(soldiers / 2, multiGuns) + Math.Min(soldiers / 3, battleWagons) - Math.Max(0, castleLevel - bombards));
             if (airplane > 0 && gsd.players[playerTarget].GetEnabledCardsOfType(CardType.AIRPLANE).Count != 0)
             {
-                toRet += airplane / 2 + Math.Min(airplane / 2, offendingFighter);
+                toRet += airplane / 2 + Math.Min(airplane / 2, gyroscopes);
             }
-            // Tanks only count when the target owner holds an artillery card. Only the first such
+            // Tanks only count when the target owner holds a tank card. Only the first such
             // card's dice and hits are used.
-            if (tank != 0 && artillery != null)
+            if (tank != 0 && tankCard != null)
             {
-                toRet += tank * (Math.Max(0, (float)Math.Pow(5f / 6, artillery.dice - defendingArmour) * (artillery.hits + defendingMobile + defendingFighter) - castleLevel) + Math.Max(0, (float)Math.Pow(5f / 6, artillery.dice - defendingArmour - 1) * ((artillery.dice - defendingArmour) / 6.0f) * (int)((artillery.hits + defendingMobile + defendingFighter) / 2f) - castleLevel));
+                toRet += tank * (Math.Max(0, (float)Math.Pow(5f / 6, tankCard.dice - mechanicalTransmissionGears) * (tankCard.hits + cannonLighters + multiCannons) - castleLevel) + Math.Max(0, (float)Math.Pow(5f / 6, tankCard.dice - mechanicalTransmissionGears - 1) * ((tankCard.dice - mechanicalTransmissionGears) / 6.0f) * (int)((tankCard.hits + cannonLighters + multiCannons) / 2f) - castleLevel));
             }
             return toRet;
         }
