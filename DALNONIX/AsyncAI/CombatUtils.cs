@@ -68,7 +68,7 @@ namespace DALNONIX.AsyncAI {
 		static int DiventoLeaderDeiTerritori(GameStateData gsd, int myPlayerId, int defenderPlayerId) {
 			// Current crown points are subtracted at the end, so the result is the gain or loss
 			// from this conquest.
-			var myTempRegions = gsd.players[myPlayerId].expectedVictoryPoints.imperialCrown;
+			var currentPoints = gsd.players[myPlayerId].expectedVictoryPoints.imperialCrown;
 			var territori = Enumerable.Range(0, gsd.players.Count).Select(playerId => Utils.PlayerRegionCount(gsd, playerId)).ToArray();
 			// Simulates the region changing hands: attacker gains one, defender loses one.
 			territori[myPlayerId]++;
@@ -76,8 +76,8 @@ namespace DALNONIX.AsyncAI {
 			var territoriMax = territori.Max();
 			// Integer division: 2 points for a sole leader, 1 each when two tie, 0 when three or
 			// more tie.
-			var pvInsidiaTorri = territori[myPlayerId] == territoriMax ? (2 / territori.Where(tg => tg >= territoriMax).Count()) : 0;
-			return pvInsidiaTorri - myTempRegions;
+			var leaderPoints = territori[myPlayerId] == territoriMax ? (2 / territori.Where(tg => tg >= territoriMax).Count()) : 0;
+			return leaderPoints - currentPoints;
 		}
 
 		/// <summary>
@@ -86,13 +86,13 @@ namespace DALNONIX.AsyncAI {
 		static int DiventoLeaderDeiCastelli(GameStateData gsd, int myPlayerId, int defenderPlayerId) {
 			// Same computation as DiventoLeaderDeiTerritori, over castle counts and great court
 			// points.
-			var myTempRegions = gsd.players[myPlayerId].expectedVictoryPoints.greatCourt;
+			var currentPoints = gsd.players[myPlayerId].expectedVictoryPoints.greatCourt;
 			var castelli = Enumerable.Range(0, gsd.players.Count).Select(playerId => Utils.PlayerCastleCount(gsd, playerId)).ToArray();
 			castelli[myPlayerId]++;
 			castelli[defenderPlayerId]--;
 			var castelliMax = castelli.Max();
-			var pvInsidiaTorri = castelli[myPlayerId] == castelliMax ? (2 / castelli.Where(tg => tg >= castelliMax).Count()) : 0;
-			return pvInsidiaTorri - myTempRegions;
+			var leaderPoints = castelli[myPlayerId] == castelliMax ? (2 / castelli.Where(tg => tg >= castelliMax).Count()) : 0;
+			return leaderPoints - currentPoints;
 		}
 
 		/// <summary>
@@ -146,20 +146,20 @@ namespace DALNONIX.AsyncAI {
 				// The network's first output is taken directly as the success probability.
 				return (float)CombatNeuralNetwork.instance.Compute(inputs)[0];
 			} else {
-				var successCount = 0; var autoDestructionConfigurationActions = new System.Collections.Generic.Queue<MAction>();
+				var successCount = 0; var answers = new System.Collections.Generic.Queue<MAction>();
 				// Simulations run on a clone so the caller's state is never altered.
-				var clientGsd = ProtobufWrapper.ProtobufWrapper.Clone(gsd); RulesData rd = null;
-				var rulesData = new RulesData {
-					gsd = clientGsd,
-					PollEvent = (playerId, type) => { return autoDestructionConfigurationActions.Dequeue(); },
-					AutoDestructionAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AutoDestructionAction { airplaneAutoDestruction = autodestruction, tankAutoDestruction = autodestruction }); },
-					WaveConfigurationAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetWaveConfigurationAction(rd.gsd, playerId, null)); },
-					GreatCannonAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetGreatCannonAction(rd.gsd, playerId, null)); },
-					ParaAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetParaAction(rd.gsd, playerId, null)); },
-					PostParaAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetPostParaAction(rd.gsd, playerId, null)); },
-					MissileAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetMissileAction(rd.gsd, playerId, null)); },
-					AntiTankBombAction = playerId => { autoDestructionConfigurationActions.Enqueue(new AI().GetAntiTankBombAction(rd.gsd, playerId, null)); }
-				}; rd = rulesData;
+				RulesData rd = null;
+				rd = new RulesData {
+					gsd = ProtobufWrapper.ProtobufWrapper.Clone(gsd),
+					PollEvent = (playerId, type) => { return answers.Dequeue(); },
+					AutoDestructionAction = playerId => { answers.Enqueue(new AutoDestructionAction { airplaneAutoDestruction = autodestruction, tankAutoDestruction = autodestruction }); },
+					WaveConfigurationAction = playerId => { answers.Enqueue(new AI().GetWaveConfigurationAction(rd.gsd, playerId, null)); },
+					GreatCannonAction = playerId => { answers.Enqueue(new AI().GetGreatCannonAction(rd.gsd, playerId, null)); },
+					ParaAction = playerId => { answers.Enqueue(new AI().GetParaAction(rd.gsd, playerId, null)); },
+					PostParaAction = playerId => { answers.Enqueue(new AI().GetPostParaAction(rd.gsd, playerId, null)); },
+					MissileAction = playerId => { answers.Enqueue(new AI().GetMissileAction(rd.gsd, playerId, null)); },
+					AntiTankBombAction = playerId => { answers.Enqueue(new AI().GetAntiTankBombAction(rd.gsd, playerId, null)); }
+				};
 				var consideredPlayerId = gsd.regions[regionID].ownerID;
 				for (var i = 0; i < simulations; i++) {
 					// Rules.Attack is an iterator; it must be drained fully for the battle to
@@ -173,7 +173,7 @@ namespace DALNONIX.AsyncAI {
 					rd.gsd.players[gsd.regions[regionID].ownerID].numberOfAttacks--;
 				}
 				// With simulations at zero this divides 0 by 0 and yields NaN.
-				return (float)successCount / (float)simulations;
+				return (float)successCount / simulations;
 			}
 		}
 
