@@ -156,8 +156,7 @@ namespace DALNONIX.AsyncAI
                     gsd.targetVictoryPoints -
                     gsd.players[playerId].disabledCards[wonPlanActions[0].cardPosition].victoryPoints)
                 {
-                    result = wonPlanActions;
-                    return result;
+                    return wonPlanActions;
                 }
 
                 // ordering indexes to sort by priority
@@ -203,9 +202,7 @@ namespace DALNONIX.AsyncAI
                 Log("Default Action: End Turn");
                 // Reached only when every prioritised action returned nothing, or when the
                 // priority list is empty.
-                result = GetEndTurnAction(gsd, playerId, config);
-
-                return result;
+                return GetEndTurnAction(gsd, playerId, config);
             }
             finally
             {
@@ -283,7 +280,7 @@ namespace DALNONIX.AsyncAI
             }
 
             // the maximum card value > the bidding threshold
-            else if ((float)gsd.auctionDeck.Max(card =>
+            else if (gsd.auctionDeck.Max(card =>
                 ProjectInterestValue(gsd, playerId, config, card)) > config.projectBidThreshold)
             {
                 // The Get*Action calls below fill the action cache, so it is cleared first to drop
@@ -292,7 +289,7 @@ namespace DALNONIX.AsyncAI
 
                 // after the first round, if there's something above the bid-all threshold,
                 // we allow ourselves to bid up to all our coins for that thing
-                var forceBid = gsd.roundNumber > 1 && (float)gsd.auctionDeck.Max(card =>
+                var forceBid = gsd.roundNumber > 1 && gsd.auctionDeck.Max(card =>
                     ProjectInterestValue(gsd, playerId, config, card)) > config.projectBidAllThreshold;
 
                 int bidScore = 0;
@@ -306,7 +303,7 @@ namespace DALNONIX.AsyncAI
                     // only three moves fit in a turn.
                     int neededAttacking = neededInvasions == 3 ? 0 :
                         Math.Min(1, PlanNumberOfAttacks(gsd, playerId, config));
-                    int neededBuilditng = !GetBuildCastleAction(gsd, playerId, config).Any() ? 0 : 1; // 70 + 20
+                    int neededBuilding = !GetBuildCastleAction(gsd, playerId, config).Any() ? 0 : 1; // 70 + 20
                     int neededUpgrade = Math.Min(3, GetUpgradeCastleAction(gsd, playerId, config).Length); // up to 3, 40 cs
                     int neededMaterialisation = Math.Max(
                         GetDeployTankAction(gsd, playerId, config).Length,
@@ -318,7 +315,7 @@ namespace DALNONIX.AsyncAI
                     bidScore =
                         neededAttacking * 50 +
                         neededInvasions * 10 +
-                        neededBuilditng * (70 + 20) +
+                        neededBuilding * (70 + 20) +
                         neededUpgrade * (40 + 0) +
                         neededMaterialisation * (40 + 0);
                 }
@@ -372,7 +369,7 @@ namespace DALNONIX.AsyncAI
             // With a bid of 30 or less, or while magnifico, the threshold sits just below the
             // first card's interest, so some card is always picked. Otherwise the threshold is
             // higher when we did not bid all our coins.
-            float treshold = gsd.players[playerId].bid <= 30 || gsd.magnificoID == playerId ?
+            float threshold = gsd.players[playerId].bid <= 30 || gsd.magnificoID == playerId ?
                 ProjectInterestValue(gsd, playerId, config, gsd.auctionDeck[0]) - 1 : // always take in the 1st round or if we're magnifico
                     gsd.players[playerId].bid != gsd.players[playerId].coins ?
                         config.projectTakeThreshold :
@@ -385,15 +382,15 @@ namespace DALNONIX.AsyncAI
                 // Strictly higher interest wins. On a tie, a MAGNIFICO card with fewer victory
                 // points replaces the current pick, so ties are not always broken towards the
                 // first card.
-                if (interest > treshold ||
+                if (interest > threshold ||
                     (
-                    interest == treshold && selectedCard != -1 &&
+                    interest == threshold && selectedCard != -1 &&
                     gsd.auctionDeck[i].type == CardType.MAGNIFICO &&
                     gsd.auctionDeck[i].victoryPoints < gsd.auctionDeck[selectedCard].victoryPoints
                     )
                     )
                 {
-                    treshold = interest;
+                    threshold = interest;
                     selectedCard = i;
                 }
             }
@@ -437,10 +434,10 @@ namespace DALNONIX.AsyncAI
         /// source-to-target pairs. The count therefore equals 1 plus the number of regions an
         /// attacker must feed down the chain. Cycles in the lookup would never end.
         /// </summary>
-        IEnumerable<Region> Transitive(Region name, List<KeyValuePair<Region, Region>> lookup)
+        IEnumerable<Region> Transitive(Region region, List<KeyValuePair<Region, Region>> lookup)
         {
-            yield return name;
-            foreach (var t in lookup.Where(kv => kv.Key == name))
+            yield return region;
+            foreach (var t in lookup.Where(kv => kv.Key == region))
                 foreach (Region element in Transitive(t.Value, lookup))
                     yield return element;
         }
@@ -920,10 +917,9 @@ namespace DALNONIX.AsyncAI
             var valuePerSuccessRate = new float[n];
             for (int k = 0; k < targets.Length; k++) {
                 var target = targets [k];
-                var o = k;
                 float succ = 0;
-                plans [o] = PlanAttackToTarget (gsd, playerId, config, target, ref succ);
-                valuePerSuccessRate [o] = succ;
+                plans [k] = PlanAttackToTarget (gsd, playerId, config, target, ref succ);
+                valuePerSuccessRate [k] = succ;
             }
              
             var actionToReturn = new MAction[0];
@@ -964,8 +960,8 @@ namespace DALNONIX.AsyncAI
 
             foreach (var target in targets)
             {
-                float zzz = 0f;
-                MAction[] plan = PlanAttackToTarget(gsd, playerId, config, target, ref zzz);
+                float successRate = 0f;
+                MAction[] plan = PlanAttackToTarget(gsd, playerId, config, target, ref successRate);
                 if (plan.Length > 0) ++numberOfPlans;
                 // Stops at three plans, the most attacks a turn allows.
                 if (numberOfPlans >= 3)
@@ -983,7 +979,7 @@ namespace DALNONIX.AsyncAI
                 config.infantryLeftDefending : config.infantryLeftDefendingWhenLastInTurnOrder;
             // A castle level at or above this rounded-up tank-minus-airplane advantage makes
             // airplanes the better machine.
-            int castleLevelToAirplane = (int)System.Math.Ceiling ((double)(CombatUtils.TankEffectiveness (gsd, playerId) - CombatUtils.AirplaneEffectiveness (gsd, playerId)));
+            int castleLevelToAirplane = (int)Math.Ceiling (CombatUtils.TankEffectiveness (gsd, playerId) - CombatUtils.AirplaneEffectiveness (gsd, playerId));
 
             // A neutral target is a plain invasion from the weakest source that still exceeds the
             // reserve, and it always succeeds.
@@ -1146,7 +1142,7 @@ namespace DALNONIX.AsyncAI
                     ToArray();
 
                 // how many machines we can still afford to deploy
-                int deployCost = (gsd.players[playerId].coins - CombatUtils.AttackCost(gsd, playerId)) /
+                int affordableDeploys = (gsd.players[playerId].coins - CombatUtils.AttackCost(gsd, playerId)) /
                     (gsd.magnificoID != playerId ? 50 : 40);
 
                 int deployMachine = target.castleLevel < castleLevelToAirplane ? (int)AvailableMachines.tank : (int)AvailableMachines.air;
@@ -1162,10 +1158,10 @@ namespace DALNONIX.AsyncAI
                     regionID = region.regionId,
                     machineID = deployMachine
                 };
-                if (deployCost >= 1 && firstDeploy.IsValid(gsd) == Validity.OK)
+                if (affordableDeploys >= 1 && firstDeploy.IsValid(gsd) == Validity.OK)
                 {
                     deployed[deployMachine]++;
-                    deployCost--;
+                    affordableDeploys--;
                     actions.Add(firstDeploy);
                 }
 
@@ -1181,7 +1177,7 @@ namespace DALNONIX.AsyncAI
                         machineID = deployMachine
                     }.IsValid(gsd) == Validity.OK)
                     .OrderByDescending(r => new[] { r.airplane, r.tank }[deployMachine])
-                    .Take(Math.Min(3, deployCost))
+                    .Take(Math.Min(3, affordableDeploys))
                     .ToList();
 
                 // A region that can deploy a new machine scores 0.9 more, so it ranks after any
