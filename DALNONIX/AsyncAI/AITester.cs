@@ -25,9 +25,9 @@ namespace DALNONIX.AsyncAI {
                     }
                     gsii.randomSeed = randomizeSeed ? seed : randomSeed;
                     GameStateData gsdd = ProtobufWrapper.ProtobufWrapper.Clone(gsd);
-                    Exception isError = SimulateGame(gsii, gsdd, aiConfigurations, breakCondition);
-                    if (isError != null) {
-                        onSimulationError(isError);
+                    Exception error = SimulateGame(gsii, gsdd, aiConfigurations, breakCondition);
+                    if (error != null) {
+                        onSimulationError(error);
                     } else {
                         onSimulationCompleted(gsii, gsdd);
                     }
@@ -36,7 +36,6 @@ namespace DALNONIX.AsyncAI {
         }
 
         public static Exception SimulateGame(GameStateInitializer gsi, GameStateData gsd, AIConfig[] aiConfigs, Func<bool> breakCondition) {
-            Exception exception = null;
             AI ai = new AI();
             Queue<MAction> mActionCache = new Queue<MAction>();
             var rd = new RulesData();
@@ -100,10 +99,9 @@ namespace DALNONIX.AsyncAI {
                 simulatedGame.MoveNext();
             }
             catch (Exception e) {
-                exception = e;
-                return exception;
+                return e;
             }
-            return exception;
+            return null;
         }
     }
 }
