@@ -10,33 +10,28 @@ namespace ProtobufWrapper
 	{
 		public static string SerializeToString<T>(this T obj) where T : class
 		{
-			string result;
 			using (var memoryStream = new MemoryStream())
 			{
 				new MagnificoSerializer().Serialize(memoryStream, obj);
 				// Compress runs before Base64, so DeserializeToObject must call Decompress after
 				// decoding, in reverse order.
-				result = Convert.ToBase64String(memoryStream.ToArray().Compress());
+				return Convert.ToBase64String(memoryStream.ToArray().Compress());
 			}
-			return result;
 		}
 
 		public static T DeserializeToObject<T>(this string serialized) where T : class
 		{
-			T result;
 			using (var memoryStream = new MemoryStream(Convert.FromBase64String(serialized).Decompress()))
 			{
 				// A null or mismatched result comes back as null through "as T" rather than
 				// throwing.
-				result = new MagnificoSerializer().Deserialize(memoryStream, null, typeof (T)) as T;
+				return new MagnificoSerializer().Deserialize(memoryStream, null, typeof (T)) as T;
 			}
-			return result;
 		}
 
 		public static T Clone<T>(this T original)
 			where T : class
 		{
-			T result;
 			using (var memoryStream = new MemoryStream())
 			{
 				var serializer = new MagnificoSerializer();
@@ -44,9 +39,8 @@ namespace ProtobufWrapper
 				// Rewinds so Deserialize reads from the start; after Serialize the position sits
 				// at the end.
 				memoryStream.Seek(0, SeekOrigin.Begin);
-				result = serializer.Deserialize(memoryStream, null, typeof (T)) as T;
+				return serializer.Deserialize(memoryStream, null, typeof (T)) as T;
 			}
-			return result;
 		}
 
 		/// <summary>
