@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MagnificoModel.Actions;
 
 public static class ActionExtensions {
 
@@ -105,7 +106,7 @@ public static class ActionExtensions {
             return;
         }), TypeSwitch.Case(delegate (DeployMachineAction a) {
             // machineID 0 is an airplane; any other value is described as a tank.
-            description = string.Format("Deploy {0} at {1}", a.machineID != 0 ? "carro" : "airplane", gsd.regions[a.regionID].name);
+            description = string.Format("Deploy {0} at {1}", a.machineID != (int)AvailableMachines.air ? "carro" : "airplane", gsd.regions[a.regionID].name);
             return;
         }), TypeSwitch.Case(delegate (EndTurnAction a) {
             description = "End Turn";
@@ -134,7 +135,7 @@ public static class ActionExtensions {
         }), TypeSwitch.Case(delegate (WaveConfigurationAction a) {
             // Wave types 0, 1 and 2 map to infantry, airplanes and tanks; every other value, 3
             // included, is described as END.
-            description = string.Format("Wave configuration: {0}", a.type != 0 ? a.type != 1 ? a.type != 2 ? "END" : "Tanks" : "Airplanes" : "Infantry");
+            description = string.Format("Wave configuration: {0}", a.type != (int)WaveType.FEAST_OF_ARES ? a.type != (int)WaveType.CANNAN ? a.type != (int)WaveType.ANTITANK ? "END" : "Tanks" : "Airplanes" : "Infantry");
             return;
         }), TypeSwitch.Default(delegate () {
             description = action.GetType().ToString();
@@ -336,21 +337,21 @@ public static class ActionExtensions {
             return gsd.regions[a.regionID].castleLevel > 0;
         }, Validity.CASTLE_NOT_PRESENT), StaticUtils.ValidityCondition(delegate () {
             return !gsd.regions[a.regionID].castleJustBuild;
-        }, a.machineID != 0 ? Validity.TANK_CASTLE_JUST_BUILT_IN_TURN : Validity.AIRPLANE_CASTLE_JUST_BUILT_IN_TURN), StaticUtils.ValidityCondition(delegate () {
+        }, a.machineID != (int)AvailableMachines.air ? Validity.TANK_CASTLE_JUST_BUILT_IN_TURN : Validity.AIRPLANE_CASTLE_JUST_BUILT_IN_TURN), StaticUtils.ValidityCondition(delegate () {
             return !gsd.regions[a.regionID].justConquered;
-        }, a.machineID != 0 ? Validity.TANK_REGION_JUST_CONQUERED_IN_TURN : Validity.AIRPLANE_REGION_JUST_CONQUERED_IN_TURN), StaticUtils.ValidityCondition(delegate () {
+        }, a.machineID != (int)AvailableMachines.air ? Validity.TANK_REGION_JUST_CONQUERED_IN_TURN : Validity.AIRPLANE_REGION_JUST_CONQUERED_IN_TURN), StaticUtils.ValidityCondition(delegate () {
             // Deployments per region per turn are capped at 1, or 2 once the player has a master
             // constructor card.
             return gsd.regions[a.regionID].machineDeployedCount < (gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.MASTER_CONSTRUCTOR).Count <= 0 ? 1 : 2);
-        }, a.machineID != 0 ? Validity.TANK_MACHINE_ALREADY_DEPLOYED : Validity.AIRPLANE_MACHINE_ALREADY_DEPLOYED), StaticUtils.ValidityCondition(delegate () {
+        }, a.machineID != (int)AvailableMachines.air ? Validity.TANK_MACHINE_ALREADY_DEPLOYED : Validity.AIRPLANE_MACHINE_ALREADY_DEPLOYED), StaticUtils.ValidityCondition(delegate () {
             // Deploying a machine costs 50 coins, or 40 for Magnifico.
             return gsd.players[gsd.currentPlayerID].coins >= (gsd.currentPlayerID != gsd.magnificoID ? 50 : 40);
-        }, a.machineID != 0 ? Validity.TANK_NOT_ENOUGH_MONEY : Validity.AIRPLANE_NOT_ENOUGH_MONEY), StaticUtils.ValidityCondition(delegate () {
+        }, a.machineID != (int)AvailableMachines.air ? Validity.TANK_NOT_ENOUGH_MONEY : Validity.AIRPLANE_NOT_ENOUGH_MONEY), StaticUtils.ValidityCondition(delegate () {
             // An airplane (machineID 0) needs an airplane project, and a tank (machineID 1) needs
             // a tank project. Each of these two checks ignores the other id.
-            return a.machineID != 0 || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.AIRPLANE).Count > 0;
+            return a.machineID != (int)AvailableMachines.air || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.AIRPLANE).Count > 0;
         }, Validity.NO_AIRPLANE_PROJECT), StaticUtils.ValidityCondition(delegate () {
-            return a.machineID != 1 || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.TANK).Count > 0;
+            return a.machineID != (int)AvailableMachines.tank || gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.TANK).Count > 0;
         }, Validity.NO_TANK_PROJECT)};
         return StaticUtils.ValidateConditions(conditions, StaticUtils.ValidateConditionsOperation.AND);
     }
@@ -497,13 +498,13 @@ public static class ActionExtensions {
     public static Validity IsValid(this WaveConfigurationAction a, GameStateData gsd) {
         // Type 3 ends the combat waves and cannot be chosen before the first wave (waveNumber 0).
         // Types 0 to 2 each may be used once per combat.
-        if (a.type == 3 && gsd.waveNumber == 0) {
+        if (a.type == (int)WaveType.BLITZ && gsd.waveNumber == 0) {
             return Validity.FORCED_WAVE;
-        } else if (a.type != 3 && gsd.waveTypeUsed[a.type]) {
+        } else if (a.type != (int)WaveType.BLITZ && gsd.waveTypeUsed[a.type]) {
             return Validity.WAVE_ALREADY_USED;
         }
 
-        if (a.type != 3) {
+        if (a.type != (int)WaveType.BLITZ) {
             // During a counter-assault the defender configures the wave, so its temporary army is
             // checked instead of the attacker's. The army cannot launch a wave of a unit type it
             // has none of.
@@ -761,16 +762,16 @@ public static class ActionExtensions {
     public static KeyValuePair<MAction, Validity>[] WaveConfigurationActionCombinations(GameStateData gsd) {
         var combinations = new KeyValuePair<MAction, Validity>[4];
         var infantryWave = new WaveConfigurationAction();
-        infantryWave.type = 0;
+        infantryWave.type = (int)WaveType.FEAST_OF_ARES;
         combinations[0] = infantryWave.ToTuple(gsd);
         var airplaneWave = new WaveConfigurationAction();
-        airplaneWave.type = 1;
+        airplaneWave.type = (int)WaveType.CANNAN;
         combinations[1] = airplaneWave.ToTuple(gsd);
         var tankWave = new WaveConfigurationAction();
-        tankWave.type = 2;
+        tankWave.type = (int)WaveType.ANTITANK;
         combinations[2] = tankWave.ToTuple(gsd);
         var endWave = new WaveConfigurationAction();
-        endWave.type = 3;
+        endWave.type = (int)WaveType.BLITZ;
         combinations[3] = endWave.ToTuple(gsd);
         return combinations;
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using MagnificoModel.Actions;
 
 public static partial class Rules {
 	/// <summary>
@@ -417,7 +418,7 @@ public static partial class Rules {
 		int cost = playerID == rd.gsd.magnificoID ? 40 : 50;
 		rd.gsd.players[playerID].coins -= cost;
 		rd.RemoveCoinEvent?.Invoke(playerID, cost);
-		if (machineID == 0) region.airplane++;
+		if (machineID == (int)AvailableMachines.air) region.airplane++;
 		else region.tank++;
 		region.machineDeployedCount++;
 		rd.StartDeployMachine?.Invoke(playerID, regionID, machineID);
@@ -668,22 +669,22 @@ public static partial class Rules {
 				yield return null;
 			}
 			// Type 3 is a pass. It ends the assault without marking a wave type as used.
-			if (waveConfigurationAction.type != 3) {
+			if (waveConfigurationAction.type != (int)WaveType.BLITZ) {
 				rd.gsd.waveTypeUsed[waveConfigurationAction.type] = true;
 			}
 
 			IEnumerator waveConfigurationActionEnumerator = null;
 			switch (waveConfigurationAction.type) {
-			case 0:
+			case (int)WaveType.FEAST_OF_ARES:
 				waveConfigurationActionEnumerator = InfantryWave(rd, randomGenerator, regionID2);
 				break;
-			case 1:
+			case (int)WaveType.CANNAN:
 				waveConfigurationActionEnumerator = AirplaneWave(rd, randomGenerator, regionID2);
 				break;
-			case 2:
+			case (int)WaveType.ANTITANK:
 				waveConfigurationActionEnumerator = TankWave(rd, randomGenerator, regionID2);
 				break;
-			case 3:
+			case (int)WaveType.BLITZ:
 				break;
 			}
 			if (waveConfigurationActionEnumerator != null) {
@@ -705,12 +706,12 @@ public static partial class Rules {
 				regionID2,
 				rd.gsd.tmpArmyAttacker,
 				rd.gsd.tmpArmyDefender
-			) != 0) {
+			) != Validity.OK) {
 				rd.gsd.tmpAttackState = 3;
 			}
 
 			// An assault has at most three waves.
-			if (rd.gsd.tmpAttackState != 0 || waveConfigurationAction.type == 3) break;
+			if (rd.gsd.tmpAttackState != 0 || waveConfigurationAction.type == (int)WaveType.BLITZ) break;
 			rd.gsd.waveNumber++;
 		}
 
@@ -816,7 +817,7 @@ public static partial class Rules {
 			}
 		}
 
-		rd.WaveConclusionEvent?.Invoke(rd.gsd.activePlayerID, 0, new int[] { totalInfantryKills, 0, 0 }, new int[] { totalInfantryLost, 0, 0 });
+		rd.WaveConclusionEvent?.Invoke(rd.gsd.activePlayerID, (int)WaveType.FEAST_OF_ARES, new int[] { totalInfantryKills, 0, 0 }, new int[] { totalInfantryLost, 0, 0 });
 		yield break;
 	}
 
@@ -889,7 +890,7 @@ public static partial class Rules {
 			rd.AirplaneWaveResultEvent?.Invoke(rd.gsd.activePlayerID, new int[] { numActivatedGyroscope, numActivatedAntiAircraftCulverin }, dice, paratrooperAirplaneBusy);
 		}
 
-		rd.WaveConclusionEvent?.Invoke(rd.gsd.activePlayerID, 1, new int[] { totalInfantryKills, totalAirplaneKills, 0 }, new int[] { totalInfantryLost, totalAirplaneLost, 0 });
+		rd.WaveConclusionEvent?.Invoke(rd.gsd.activePlayerID, (int)WaveType.CANNAN, new int[] { totalInfantryKills, totalAirplaneKills, 0 }, new int[] { totalInfantryLost, totalAirplaneLost, 0 });
 	}
 
 	static IEnumerator	TankWave(RulesData rd, System.Random randomGenerator, int defenderRegionID) {
@@ -976,7 +977,7 @@ public static partial class Rules {
 			}
 		}
 
-		rd.WaveConclusionEvent?.Invoke(rd.gsd.activePlayerID, 2, new int[] { totalInfantryKills, 0, 0 }, new int[] { totalInfantryLost, 0, totalTankLost });
+		rd.WaveConclusionEvent?.Invoke(rd.gsd.activePlayerID, (int)WaveType.ANTITANK, new int[] { totalInfantryKills, 0, 0 }, new int[] { totalInfantryLost, 0, totalTankLost });
 	}
 
 	public static IEnumerable<int>	PlayerTurnEnumerator(int numberOfPlayers, int magnificoID) {

@@ -1401,7 +1401,7 @@ namespace DALNONIX.AsyncAI
                 {
                     // For other invasions the wave types are tried in a fixed order; First throws
                     // when none is enabled, and the rethrow includes the wave and its options.
-                    return new WaveConfigurationAction { type = (new int[] { 2, 1, 0, 3 }).First(i => enabledWaves[i]) };
+                    return new WaveConfigurationAction { type = (new int[] { (int)WaveType.ANTITANK, (int)WaveType.CANNAN, (int)WaveType.FEAST_OF_ARES, (int)WaveType.BLITZ }).First(i => enabledWaves[i]) };
                 }
                 catch (Exception e)
                 {
