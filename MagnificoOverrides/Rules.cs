@@ -731,7 +731,7 @@ public static partial class Rules {
 			if (numAutomaton > 0) {
 				DieResult[] automatonDiceResult = ThrowDice(rd, randomGenerator, numAutomaton, rd.gsd.activePlayerID);
 				int[] dieCount = IntExtensions.DiceResultCount(automatonDiceResult);
-				int automatonResult = dieCount[0];
+				int automatonResult = dieCount[(int)DieResult.VITRUVIAN_MAN];
 				totalInfantryKills += MagnificoOverrides.Mathf.Min(rd.gsd.passiveArmy[0], automatonResult);
 				rd.gsd.passiveArmy[0] = MagnificoOverrides.Mathf.Max(0, rd.gsd.passiveArmy[0] - automatonResult);
 				rd.AutomatonResultEvent?.Invoke(rd.gsd.activePlayerID, automatonDiceResult);
@@ -751,12 +751,12 @@ public static partial class Rules {
 				DieResult[] dieResult = ThrowDice(rd, randomGenerator, numberOfDice, rd.gsd.passivePlayerID);
 				int[] missileDiceResultCount = IntExtensions.DiceResultCount(dieResult);
 				rd.MissileResultEvent?.Invoke(rd.gsd.passivePlayerID, dieResult, missileDiceResultCount);
-				totalInfantryKills += missileDiceResultCount[2];
-				totalInfantryLost += MagnificoOverrides.Mathf.Min(rd.gsd.activeArmy[0], missileDiceResultCount[0]);
-				rd.gsd.activeArmy[0] = MagnificoOverrides.Mathf.Max(0, rd.gsd.activeArmy[0] - missileDiceResultCount[0]);
+				totalInfantryKills += missileDiceResultCount[(int)DieResult.EXPLOSION];
+				totalInfantryLost += MagnificoOverrides.Mathf.Min(rd.gsd.activeArmy[0], missileDiceResultCount[(int)DieResult.VITRUVIAN_MAN]);
+				rd.gsd.activeArmy[0] = MagnificoOverrides.Mathf.Max(0, rd.gsd.activeArmy[0] - missileDiceResultCount[(int)DieResult.VITRUVIAN_MAN]);
 				// Missile success results kill the missile owner's own infantry, so this count is
 				// not clamped and assumes there are enough units.
-				rd.gsd.passiveArmy[0] -= missileDiceResultCount[2];
+				rd.gsd.passiveArmy[0] -= missileDiceResultCount[(int)DieResult.EXPLOSION];
 				if (rd.gsd.passiveArmy[0] == 0) waveOver = true;
 			}
 		}
@@ -786,13 +786,13 @@ public static partial class Rules {
 				DieResult[] dieResults = ThrowDice(rd, randomGenerator, nextThrowCount, rd.gsd.activePlayerID);
 				int[] diceResultCount = IntExtensions.DiceResultCount(dieResults);
 				// Each failure kills one of the thrower's own infantry.
-				int numAutokills = diceResultCount[2];
+				int numAutokills = diceResultCount[(int)DieResult.EXPLOSION];
 				totalInfantryLost += numAutokills;
 				rd.gsd.activeArmy[0] -= numAutokills;
 				if (rd.gsd.activeArmy[0] != 0) {
-					int numActivatedMultiGuns = MagnificoOverrides.Mathf.Min(diceResultCount[0], numAttMultiGuns);
-					int numActivatedBattleWagons = MagnificoOverrides.Mathf.Min(diceResultCount[1], numAttBattleWagons);
-					int attackPower = diceResultCount[0] + numActivatedMultiGuns + numActivatedBattleWagons;
+					int numActivatedMultiGuns = MagnificoOverrides.Mathf.Min(diceResultCount[(int)DieResult.VITRUVIAN_MAN], numAttMultiGuns);
+					int numActivatedBattleWagons = MagnificoOverrides.Mathf.Min(diceResultCount[(int)DieResult.BLANK], numAttBattleWagons);
+					int attackPower = diceResultCount[(int)DieResult.VITRUVIAN_MAN] + numActivatedMultiGuns + numActivatedBattleWagons;
 					int effectivePower = MagnificoOverrides.Mathf.Max(0, attackPower - defensivePower);
 					// Success shots are listed first, so the first effectivePower entries are
 					// marked successful before the list is shuffled for display.
@@ -881,12 +881,12 @@ public static partial class Rules {
 			int numAntiAircraftCulverin = rd.gsd.players[rd.gsd.passivePlayerID].GetEnabledCardsOfType(CardType.ANTI_AIRCRAFT_CULVERIN).Count;
 			DieResult[] dice = ThrowDice(rd, randomGenerator, rd.gsd.activeArmy[1] - paratrooperAirplaneBusy, rd.gsd.activePlayerID);
 			int[] diceResult = IntExtensions.DiceResultCount(dice);
-			int numActivatedGyroscope = MagnificoOverrides.Mathf.Min(diceResult[0], numGyroscope);
-			int numActivatedAntiAircraftCulverin = MagnificoOverrides.Mathf.Min(diceResult[1], numAntiAircraftCulverin);
-			totalInfantryKills += MagnificoOverrides.Mathf.Min(rd.gsd.passiveArmy[0], diceResult[0] + numActivatedGyroscope);
-			totalAirplaneLost += diceResult[2] + numActivatedAntiAircraftCulverin;
-			rd.gsd.activeArmy[1] -= diceResult[2] + numActivatedAntiAircraftCulverin;
-			rd.gsd.passiveArmy[0] = MagnificoOverrides.Mathf.Max(0, rd.gsd.passiveArmy[0] - (diceResult[0] + numActivatedGyroscope));
+			int numActivatedGyroscope = MagnificoOverrides.Mathf.Min(diceResult[(int)DieResult.VITRUVIAN_MAN], numGyroscope);
+			int numActivatedAntiAircraftCulverin = MagnificoOverrides.Mathf.Min(diceResult[(int)DieResult.BLANK], numAntiAircraftCulverin);
+			totalInfantryKills += MagnificoOverrides.Mathf.Min(rd.gsd.passiveArmy[0], diceResult[(int)DieResult.VITRUVIAN_MAN] + numActivatedGyroscope);
+			totalAirplaneLost += diceResult[(int)DieResult.EXPLOSION] + numActivatedAntiAircraftCulverin;
+			rd.gsd.activeArmy[1] -= diceResult[(int)DieResult.EXPLOSION] + numActivatedAntiAircraftCulverin;
+			rd.gsd.passiveArmy[0] = MagnificoOverrides.Mathf.Max(0, rd.gsd.passiveArmy[0] - (diceResult[(int)DieResult.VITRUVIAN_MAN] + numActivatedGyroscope));
 			rd.AirplaneWaveResultEvent?.Invoke(rd.gsd.activePlayerID, new int[] { numActivatedGyroscope, numActivatedAntiAircraftCulverin }, dice, paratrooperAirplaneBusy);
 		}
 
@@ -911,10 +911,10 @@ public static partial class Rules {
 				DieResult[] dieResult = ThrowDice(rd, randomGenerator, numberOfDice, rd.gsd.passivePlayerID);
 				int[] antiTankDiceResultCount = IntExtensions.DiceResultCount(dieResult);
 				rd.AntiTankBombResultEvent?.Invoke(rd.gsd.passivePlayerID, dieResult, antiTankDiceResultCount);
-				totalInfantryKills += antiTankDiceResultCount[2];
-				totalTankLost += MagnificoOverrides.Mathf.Min(rd.gsd.activeArmy[2], antiTankDiceResultCount[0]);
-				rd.gsd.activeArmy[2] = MagnificoOverrides.Mathf.Max(0, rd.gsd.activeArmy[2] - antiTankDiceResultCount[0]);
-				rd.gsd.passiveArmy[0] -= antiTankDiceResultCount[2];
+				totalInfantryKills += antiTankDiceResultCount[(int)DieResult.EXPLOSION];
+				totalTankLost += MagnificoOverrides.Mathf.Min(rd.gsd.activeArmy[2], antiTankDiceResultCount[(int)DieResult.VITRUVIAN_MAN]);
+				rd.gsd.activeArmy[2] = MagnificoOverrides.Mathf.Max(0, rd.gsd.activeArmy[2] - antiTankDiceResultCount[(int)DieResult.VITRUVIAN_MAN]);
+				rd.gsd.passiveArmy[0] -= antiTankDiceResultCount[(int)DieResult.EXPLOSION];
 				if (rd.gsd.activeArmy[2] == 0 || rd.gsd.passiveArmy[0] == 0) waveOver = true;
 			}
 		}
@@ -937,7 +937,7 @@ public static partial class Rules {
 				int finalDamage = 0;
 				// The number of failures decides the result: 0 deals full damage, 1 deals half
 				// (rounded down), 2 loses the tank, and 3 or more also destroys all the infantry.
-				int tankResult = diceResult[2];
+				int tankResult = diceResult[(int)DieResult.EXPLOSION];
 				rd.gsd.players[rd.gsd.activePlayerID].statistics.tankResults.Add(tankResult);
 				switch (tankResult) {
 				case 0:
@@ -963,13 +963,13 @@ public static partial class Rules {
 					rd.gsd.activeArmy[2] -= 1;
 					break;
 				}
-				if (diceResult[2] < 3) {
+				if (diceResult[(int)DieResult.EXPLOSION] < 3) {
 					totalInfantryKills += MagnificoOverrides.Mathf.Min(rd.gsd.passiveArmy[0], finalDamage);
 					rd.gsd.passiveArmy[0] = MagnificoOverrides.Mathf.Max(0, rd.gsd.passiveArmy[0] - finalDamage);
 				}
 				rd.TankWaveResultEvent?.Invoke(
 					rd.gsd.activePlayerID,
-					new int[] { passiveDefense, activeDamage, finalDamage, diceResult[2], tankCard.dice, tankCard.hits, totalTanks },
+					new int[] { passiveDefense, activeDamage, finalDamage, diceResult[(int)DieResult.EXPLOSION], tankCard.dice, tankCard.hits, totalTanks },
 					new int[] { numMachanicalTransmissionGear, numCannonLighter, numMultiCannon }
 				);
 				// Losing every infantry to an explosion stops the remaining tanks.
