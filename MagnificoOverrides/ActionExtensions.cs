@@ -149,8 +149,7 @@ public static class ActionExtensions {
     /// array.
     /// </summary>
     public static KeyValuePair<MAction, Validity> ToTuple(this MAction action, GameStateData gsd) {
-        var tuple = new KeyValuePair<MAction, Validity>(action, IsValid(action, gsd));
-        return tuple;
+        return new KeyValuePair<MAction, Validity>(action, IsValid(action, gsd));
     }
 
     public static string ToString(this KeyValuePair<MAction, Validity> kv, GameStateData gsd) {
@@ -535,7 +534,7 @@ public static class ActionExtensions {
         var hasTank = gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.TANK).Count > 0;
         // When the attack limit of 3 is already reached, an empty array is returned without
         // building any candidates. Origins need at least 2 infantry, because 1 must stay behind.
-        var combinations = gsd.players[gsd.currentPlayerID].numberOfAttacks < 3 ? (from startRegion in gsd.regions.Where(delegate (Region region) {
+        return gsd.players[gsd.currentPlayerID].numberOfAttacks < 3 ? (from startRegion in gsd.regions.Where(delegate (Region region) {
                 return region.ownerID == gsd.currentPlayerID && region.infantry > 1;
             })
             from endRegion in startRegion.ReachableRegions(gsd).Where(delegate (Region region) {
@@ -551,7 +550,6 @@ public static class ActionExtensions {
                 airplane = airplane,
                 tank = tank
             }.ToTuple(gsd)).ToArray() : new KeyValuePair<MAction, Validity>[0];
-        return combinations;
     }
 
     public static KeyValuePair<MAction, Validity>[] AutoDestructionActionCombinations(GameStateData gsd) {
@@ -639,12 +637,11 @@ public static class ActionExtensions {
     }
 
     public static KeyValuePair<MAction, Validity>[] GreatCannonActionCombinations(GameStateData gsd) {
-        var combinations = new []{ true, false }.Select(delegate (bool useGreatCannon) {
+        return new []{ true, false }.Select(delegate (bool useGreatCannon) {
             var action = new GreatCannonAction();
             action.useGreatCannon = useGreatCannon;
             return action.ToTuple(gsd);
-        });
-        return combinations.ToArray();
+        }).ToArray();
     }
 
     public static KeyValuePair<MAction, Validity>[] InvasionActionCombinations(GameStateData gsd) {
@@ -652,7 +649,7 @@ public static class ActionExtensions {
         var hasTank = gsd.players[gsd.currentPlayerID].GetEnabledCardsOfType(CardType.TANK).Count > 0;
         // Same as attacks, except the targets are unowned regions and any owned region may be the
         // origin. An origin with 1 infantry yields an empty infantry range, and so no candidates.
-        var combinations = gsd.players[gsd.currentPlayerID].numberOfAttacks < 3 ? (from startRegion in gsd.regions.Where(delegate (Region region) {
+        return gsd.players[gsd.currentPlayerID].numberOfAttacks < 3 ? (from startRegion in gsd.regions.Where(delegate (Region region) {
                 return region.ownerID == gsd.currentPlayerID;
             })
             from endRegion in startRegion.ReachableRegions(gsd).Where(delegate (Region region) {
@@ -668,7 +665,6 @@ public static class ActionExtensions {
                 airplane = airplane,
                 tank = tank
             }.ToTuple(gsd)).ToArray() : new KeyValuePair<MAction, Validity>[0];
-        return combinations;
     }
 
     public static KeyValuePair<MAction, Validity>[] MovementActionCombinations(GameStateData gsd) {

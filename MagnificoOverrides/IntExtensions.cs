@@ -24,7 +24,7 @@ static public class IntExtensions {
         string[] numerals = new string[] {"M", "CM", "D", "CD", "C", "XC", "L", "XL", "X", "IX", "V", "IV", "I"};
         var result = new StringBuilder();
 
-        for (int i = 0; i < 13; i++) {
+        for (int i = 0; i < values.Length; i++) {
             while (number >= values[i]) {
                 number -= values[i];
                 result.Append(numerals[i]);

@@ -920,7 +920,7 @@ public static partial class Rules {
 		}
 
 		if (!waveOver) {
-			int numMachanicalTransmissionGear = rd.gsd.players[rd.gsd.activePlayerID].GetEnabledCardsOfType(CardType.MECHANICAL_TRANSMISSION_GEAR).Count;
+			int numMechanicalTransmissionGear = rd.gsd.players[rd.gsd.activePlayerID].GetEnabledCardsOfType(CardType.MECHANICAL_TRANSMISSION_GEAR).Count;
 			int numCannonLighter = rd.gsd.players[rd.gsd.activePlayerID].GetEnabledCardsOfType(CardType.CANNON_LIGHTER).Count;
 			int numMultiCannon = rd.gsd.players[rd.gsd.activePlayerID].GetEnabledCardsOfType(CardType.MULTI_CANNON).Count;
 			// First() throws if the active player has no TANK card enabled.
@@ -932,7 +932,7 @@ public static partial class Rules {
 
 			for (int i = 0; i < totalTanks; i++) {
 				// Each mechanical transmission gear removes one die, never going below 0.
-				int[] diceResult = IntExtensions.DiceResultCount(ThrowDice(rd, randomGenerator, MagnificoOverrides.Mathf.Max(0, tankCard.dice - numMachanicalTransmissionGear), rd.gsd.activePlayerID));
+				int[] diceResult = IntExtensions.DiceResultCount(ThrowDice(rd, randomGenerator, MagnificoOverrides.Mathf.Max(0, tankCard.dice - numMechanicalTransmissionGear), rd.gsd.activePlayerID));
 				int activeDamage = 0;
 				int finalDamage = 0;
 				// The number of failures decides the result: 0 deals full damage, 1 deals half
@@ -970,7 +970,7 @@ public static partial class Rules {
 				rd.TankWaveResultEvent?.Invoke(
 					rd.gsd.activePlayerID,
 					new int[] { passiveDefense, activeDamage, finalDamage, diceResult[(int)DieResult.EXPLOSION], tankCard.dice, tankCard.hits, totalTanks },
-					new int[] { numMachanicalTransmissionGear, numCannonLighter, numMultiCannon }
+					new int[] { numMechanicalTransmissionGear, numCannonLighter, numMultiCannon }
 				);
 				// Losing every infantry to an explosion stops the remaining tanks.
 				if (rd.gsd.passiveArmy[0] == 0 || rd.gsd.activeArmy[0] == 0) break;
