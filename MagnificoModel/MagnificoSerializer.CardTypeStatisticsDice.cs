@@ -16,76 +16,76 @@ public sealed partial class MagnificoSerializer : TypeModel
         switch(value)
         {
             case CardType.AIRPLANE:
-                ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
             case CardType.TANK:
-                ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
             case CardType.GYROSCOPE:
-                ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
             case CardType.ANTI_TANK_BOMB:
-                ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                 break;
             case CardType.PARATROOPER:
-                ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                 break;
             case CardType.ANTI_AIRCRAFT_CULVERIN:
-                ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                 break;
             case CardType.MECHANICAL_TRANSMISSION_GEAR:
-                ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                 break;
             case CardType.CANNON_LIGHTER:
-                ProtoBuf.ProtoWriter.WriteInt32((int)7, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(7, dest);
                 break;
             case CardType.MULTI_CANNON:
-                ProtoBuf.ProtoWriter.WriteInt32((int)8, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(8, dest);
                 break;
             case CardType.AUTOMATON:
-                ProtoBuf.ProtoWriter.WriteInt32((int)9, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(9, dest);
                 break;
             case CardType.MULTI_GUN:
-                ProtoBuf.ProtoWriter.WriteInt32((int)10, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(10, dest);
                 break;
             case CardType.BATTLE_WAGON:
-                ProtoBuf.ProtoWriter.WriteInt32((int)11, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(11, dest);
                 break;
             case CardType.BOMBARD:
-                ProtoBuf.ProtoWriter.WriteInt32((int)12, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(12, dest);
                 break;
             case CardType.GREAT_CANNON:
-                ProtoBuf.ProtoWriter.WriteInt32((int)13, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(13, dest);
                 break;
             case CardType.SUBMARINE:
-                ProtoBuf.ProtoWriter.WriteInt32((int)14, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(14, dest);
                 break;
             case CardType.ARMORED_SHIP:
-                ProtoBuf.ProtoWriter.WriteInt32((int)15, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(15, dest);
                 break;
             case CardType.MISSILE:
-                ProtoBuf.ProtoWriter.WriteInt32((int)16, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(16, dest);
                 break;
             case CardType.WORK_OF_ART:
-                ProtoBuf.ProtoWriter.WriteInt32((int)17, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(17, dest);
                 break;
             case CardType.MAGNIFICO:
-                ProtoBuf.ProtoWriter.WriteInt32((int)18, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(18, dest);
                 break;
             case CardType.INFANTRY:
-                ProtoBuf.ProtoWriter.WriteInt32((int)19, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(19, dest);
                 break;
             case CardType.EMPTY:
-                ProtoBuf.ProtoWriter.WriteInt32((int)20, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(20, dest);
                 break;
             case CardType.MASTER_CONSTRUCTOR:
-                ProtoBuf.ProtoWriter.WriteInt32((int)21, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(21, dest);
                 break;
             case CardType.MOTORIZED_TRANSPORT:
-                ProtoBuf.ProtoWriter.WriteInt32((int)22, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(22, dest);
                 break;
             case CardType.BRIDGE:
-                ProtoBuf.ProtoWriter.WriteInt32((int)23, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(23, dest);
                 break;
             default:
                 // Any value outside the listed cases, such as a cast integer, is reported through
@@ -136,7 +136,7 @@ public sealed partial class MagnificoSerializer : TypeModel
     {
         // Only the exact Statistics type is written. A subclass is rejected because its extra
         // members would otherwise be dropped without notice.
-        if((object)value.GetType() != (object)typeof(Statistics)) ThrowUnexpectedSubtype(typeof(Statistics), value.GetType());
+        if(value.GetType() != typeof(Statistics)) ThrowUnexpectedSubtype(typeof(Statistics), value.GetType());
         // The field numbers 10 to 37 are the stored format. Renumbering one breaks data already
         // written, while renaming a member does not. Headers for fields 10 to 15 take one byte,
         // e.g. field 10 as a varint is (10 << 3) | 0 = 80. From 16 up they take two bytes: (16 <<
@@ -171,13 +171,13 @@ public sealed partial class MagnificoSerializer : TypeModel
                 switch(dieResult)
                 {
                     case DieResult.VITRUVIAN_MAN:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
+                        ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
                     case DieResult.BLANK:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
+                        ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
                     case DieResult.EXPLOSION:
-                        ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
+                        ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
                     default:
                         ProtoBuf.ProtoWriter.ThrowEnumException(dest, dieResult);
@@ -354,7 +354,7 @@ public sealed partial class MagnificoSerializer : TypeModel
                     }
                     // The list is assigned back only when it was created here. An existing list
                     // was filled in place and needs no reassignment.
-                    if ((object)oldValue != (object)value) result.diceThrown = value;
+                    if (oldValue != value) result.diceThrown = value;
                     break;
                 }
                 case 18:
@@ -381,7 +381,7 @@ public sealed partial class MagnificoSerializer : TypeModel
                             value.Add(source.ReadInt32());
                         ProtoBuf.ProtoReader.EndSubItem(token, source);
                     }
-                    if ((object)oldValue != (object)value) result.tankResults = value;
+                    if (oldValue != value) result.tankResults = value;
                     break;
                 }
                 case 19:
@@ -513,7 +513,7 @@ public sealed partial class MagnificoSerializer : TypeModel
                         value.Add(newValue);
                     }
                     while(source.TryReadFieldHeader(read));
-                    if ((object)oldValue != (object)value) result.turnStatistics = value;
+                    if (oldValue != value) result.turnStatistics = value;
                     break;
                 }
                 // Unknown field numbers are skipped rather than rejected, so data carrying extra
@@ -534,7 +534,7 @@ public sealed partial class MagnificoSerializer : TypeModel
     {
         // Only the exact ExpectedVictoryPoints type is accepted, for the same reason as
         // Statistics.
-        if((object)value.GetType() != (object)typeof(ExpectedVictoryPoints)) ThrowUnexpectedSubtype(typeof(ExpectedVictoryPoints), value.GetType());
+        if(value.GetType() != typeof(ExpectedVictoryPoints)) ThrowUnexpectedSubtype(typeof(ExpectedVictoryPoints), value.GetType());
         // All five categories are written even when zero. Fields 10 to 14 each take a one-byte
         // header.
         ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, dest);
@@ -610,13 +610,13 @@ public sealed partial class MagnificoSerializer : TypeModel
         switch(value)
         {
             case DieResult.VITRUVIAN_MAN:
-                ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
             case DieResult.BLANK:
-                ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
             case DieResult.EXPLOSION:
-                ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
+                ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
             default:
                 ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);

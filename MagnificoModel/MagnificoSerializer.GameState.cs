@@ -11,13 +11,13 @@ public sealed partial class MagnificoSerializer : TypeModel {
         // harmless but changing a number here breaks saved data.
         switch (obj) {
             case global::DALNONIXVersion.V1_0:
-            	ProtoWriter.WriteInt32((int) 0, dest);
+            	ProtoWriter.WriteInt32(0, dest);
             	return;
             case global::DALNONIXVersion.V1_1:
-            	ProtoWriter.WriteInt32((int) 1, dest);
+            	ProtoWriter.WriteInt32(1, dest);
             	return;
             case global::DALNONIXVersion.V1_2:
-            	ProtoWriter.WriteInt32((int) 2, dest);
+            	ProtoWriter.WriteInt32(2, dest);
             	return;
         }
         // Reached only for a value outside the three known editions, so an unmapped enum value
@@ -96,25 +96,25 @@ public sealed partial class MagnificoSerializer : TypeModel {
         // from the stream.
         int prop1 = obj.magnificoID;
         ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop1, dest);
+        ProtoWriter.WriteInt32(prop1, dest);
         int prop2 = obj.roundNumber;
         ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop2, dest);
+        ProtoWriter.WriteInt32(prop2, dest);
         int prop3 = obj.winnerID;
         ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop3, dest);
+        ProtoWriter.WriteInt32(prop3, dest);
         bool prop4 = obj.firstPerfectCity;
         ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteBoolean((bool) prop4, dest);
+        ProtoWriter.WriteBoolean(prop4, dest);
         int prop5 = obj.currentPlayerID;
         ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop5, dest);
+        ProtoWriter.WriteInt32(prop5, dest);
         int prop6 = obj.attackerRegionID;
         ProtoWriter.WriteFieldHeader(23, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop6, dest);
+        ProtoWriter.WriteInt32(prop6, dest);
         int prop7 = obj.defenderRegionID;
         ProtoWriter.WriteFieldHeader(24, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop7, dest);
+        ProtoWriter.WriteInt32(prop7, dest);
         // Integer arrays are written unpacked, one tag per element. The reader also accepts the
         // packed form, so either encoding of these fields loads.
         int[] list4 = obj.tmpArmyAttacker;
@@ -123,7 +123,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
             for (int i = 0; i < list5.Length; i ++) {
                 int item2 = list5[i];
                 ProtoWriter.WriteFieldHeader(25, ProtoBuf.WireType.Variant, dest);
-                ProtoWriter.WriteInt32((int) item2, dest);
+                ProtoWriter.WriteInt32(item2, dest);
             }
         }
         int[] list6 = obj.tmpArmyDefender;
@@ -132,22 +132,22 @@ public sealed partial class MagnificoSerializer : TypeModel {
             for (int i1 = 0; i1 < list7.Length; i1 ++) {
                 int item3 = list7[i1];
                 ProtoWriter.WriteFieldHeader(26, ProtoBuf.WireType.Variant, dest);
-                ProtoWriter.WriteInt32((int) item3, dest);
+                ProtoWriter.WriteInt32(item3, dest);
             }
         }
         int prop8 = obj.activePlayerID;
         ProtoWriter.WriteFieldHeader(27, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop8, dest);
+        ProtoWriter.WriteInt32(prop8, dest);
         int prop9 = obj.passivePlayerID;
         ProtoWriter.WriteFieldHeader(28, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop9, dest);
+        ProtoWriter.WriteInt32(prop9, dest);
         int[] list8 = obj.activeArmy;
         if (list8 != null) {
             int[] list9 = list8;
             for (int i2 = 0; i2 < list9.Length; i2 ++) {
                 int item4 = list9[i2];
                 ProtoWriter.WriteFieldHeader(29, ProtoBuf.WireType.Variant, dest);
-                ProtoWriter.WriteInt32((int) item4, dest);
+                ProtoWriter.WriteInt32(item4, dest);
             }
         }
         int[] list10 = obj.passiveArmy;
@@ -156,21 +156,21 @@ public sealed partial class MagnificoSerializer : TypeModel {
             for (int i3 = 0; i3 < list11.Length; i3 ++) {
                 int item5 = list11[i3];
                 ProtoWriter.WriteFieldHeader(30, ProtoBuf.WireType.Variant, dest);
-                ProtoWriter.WriteInt32((int) item5, dest);
+                ProtoWriter.WriteInt32(item5, dest);
             }
         }
         int prop10 = obj.tmpAttackState;
         ProtoWriter.WriteFieldHeader(31, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop10, dest);
+        ProtoWriter.WriteInt32(prop10, dest);
         bool prop11 = obj.greatCannonUsed;
         ProtoWriter.WriteFieldHeader(32, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteBoolean((bool) prop11, dest);
+        ProtoWriter.WriteBoolean(prop11, dest);
         int prop12 = obj.castleMultiplier;
         ProtoWriter.WriteFieldHeader(33, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop12, dest);
+        ProtoWriter.WriteInt32(prop12, dest);
         int prop13 = obj.waveNumber;
         ProtoWriter.WriteFieldHeader(34, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop13, dest);
+        ProtoWriter.WriteInt32(prop13, dest);
         // Order of the flags is kept, so a given position in waveTypeUsed keeps its meaning across
         // a round trip.
         bool[] list12 = obj.waveTypeUsed;
@@ -179,15 +179,15 @@ public sealed partial class MagnificoSerializer : TypeModel {
             for (int i4 = 0; i4 < list13.Length; i4 ++) {
                 bool item6 = list13[i4];
                 ProtoWriter.WriteFieldHeader(35, ProtoBuf.WireType.Variant, dest);
-                ProtoWriter.WriteBoolean((bool) item6, dest);
+                ProtoWriter.WriteBoolean(item6, dest);
             }
         }
         bool prop14 = obj.counterAssault;
         ProtoWriter.WriteFieldHeader(36, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteBoolean((bool) prop14, dest);
+        ProtoWriter.WriteBoolean(prop14, dest);
         int prop15 = obj.targetVictoryPoints;
         ProtoWriter.WriteFieldHeader(37, ProtoBuf.WireType.Variant, dest);
-        ProtoWriter.WriteInt32((int) prop15, dest);
+        ProtoWriter.WriteInt32(prop15, dest);
         List<global::Card> list14 = obj.fixedMachinesDeck;
         if (list14 != null) {
             List<global::Card> list = list14;
@@ -233,12 +233,12 @@ public sealed partial class MagnificoSerializer : TypeModel {
                         global::GameStateData o0 = new global::GameStateData();
                         // NoteObject registers the new instance with the reader before its members
                         // are read, which keeps reference tracking consistent for nested items.
-                        ProtoReader.NoteObject((object) o0, source);
+                        ProtoReader.NoteObject(o0, source);
                         obj = o0;
                     }
                     global::MapData prop0 = obj.liveMapData;
                     SubItemToken token = ProtoReader.StartSubItem(source);
-                    global::MapData item0 = Read((global::MapData) prop0, source);
+                    global::MapData item0 = Read(prop0, source);
                     ProtoReader.EndSubItem(token, source);
                     global::MapData value0 = item0;
                     // A null result leaves the existing map in place, so a field carrying an empty
@@ -249,7 +249,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 13:
                     if (obj == null) {
                         global::GameStateData o = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o, source);
+                        ProtoReader.NoteObject(o, source);
                         obj = o;
                     }
                     // Cards are appended to the existing list rather than replacing it. Reading
@@ -285,7 +285,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 14:
                     if (obj == null) {
                         global::GameStateData o3 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o3, source);
+                        ProtoReader.NoteObject(o3, source);
                         obj = o3;
                     }
                     List<global::Player> list3 = obj.players;
@@ -311,7 +311,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 16:
                     if (obj == null) {
                         global::GameStateData o4 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o4, source);
+                        ProtoReader.NoteObject(o4, source);
                         obj = o4;
                     }
                     int value3 = source.ReadInt32();
@@ -320,7 +320,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 17:
                     if (obj == null) {
                         global::GameStateData o5 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o5, source);
+                        ProtoReader.NoteObject(o5, source);
                         obj = o5;
                     }
                     int value6 = source.ReadInt32();
@@ -329,7 +329,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 18:
                     if (obj == null) {
                         global::GameStateData o6 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o6, source);
+                        ProtoReader.NoteObject(o6, source);
                         obj = o6;
                     }
                     int value7 = source.ReadInt32();
@@ -338,7 +338,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 19:
                     if (obj == null) {
                         global::GameStateData o7 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o7, source);
+                        ProtoReader.NoteObject(o7, source);
                         obj = o7;
                     }
                     bool value8 = source.ReadBoolean();
@@ -347,7 +347,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 22:
                     if (obj == null) {
                         global::GameStateData o8 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o8, source);
+                        ProtoReader.NoteObject(o8, source);
                         obj = o8;
                     }
                     int value9 = source.ReadInt32();
@@ -356,7 +356,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 23:
                     if (obj == null) {
                         global::GameStateData o9 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o9, source);
+                        ProtoReader.NoteObject(o9, source);
                         obj = o9;
                     }
                     int value10 = source.ReadInt32();
@@ -365,7 +365,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 24:
                     if (obj == null) {
                         global::GameStateData o10 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o10, source);
+                        ProtoReader.NoteObject(o10, source);
                         obj = o10;
                     }
                     int value11 = source.ReadInt32();
@@ -374,7 +374,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 25:
                     if (obj == null) {
                         global::GameStateData o11 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o11, source);
+                        ProtoReader.NoteObject(o11, source);
                         obj = o11;
                     }
                     int[] list6 = obj.tmpArmyAttacker;
@@ -401,7 +401,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
                     int num11 = num10;
                     int[] list8 = new int[num10 + list7.Count];
                     if (num11 != 0)
-                        list6.CopyTo((System.Array) list8, 0);
+                        list6.CopyTo(list8, 0);
                     list7.CopyTo(list8, num11);
                     int[] value12 = list8;
                     // The new array is never null here, so the field is always replaced by the
@@ -412,7 +412,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 26:
                     if (obj == null) {
                         global::GameStateData o12 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o12, source);
+                        ProtoReader.NoteObject(o12, source);
                         obj = o12;
                     }
                     // Same merge as tmpArmyAttacker: existing defender values stay first and
@@ -434,7 +434,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
                     int num14 = num13;
                     int[] list11 = new int[num13 + list10.Count];
                     if (num14 != 0)
-                        list9.CopyTo((System.Array) list11, 0);
+                        list9.CopyTo(list11, 0);
                     list10.CopyTo(list11, num14);
                     int[] value13 = list11;
                     if (value13 != null)
@@ -443,7 +443,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 27:
                     if (obj == null) {
                         global::GameStateData o13 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o13, source);
+                        ProtoReader.NoteObject(o13, source);
                         obj = o13;
                     }
                     int value14 = source.ReadInt32();
@@ -452,7 +452,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 28:
                     if (obj == null) {
                         global::GameStateData o14 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o14, source);
+                        ProtoReader.NoteObject(o14, source);
                         obj = o14;
                     }
                     int value15 = source.ReadInt32();
@@ -461,7 +461,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 29:
                     if (obj == null) {
                         global::GameStateData o15 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o15, source);
+                        ProtoReader.NoteObject(o15, source);
                         obj = o15;
                     }
                     // The active army is merged the same way, keeping any values already present
@@ -483,7 +483,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
                     int num17 = num16;
                     int[] list14 = new int[num16 + list13.Count];
                     if (num17 != 0)
-                        list12.CopyTo((System.Array) list14, 0);
+                        list12.CopyTo(list14, 0);
                     list13.CopyTo(list14, num17);
                     int[] value16 = list14;
                     if (value16 != null)
@@ -492,7 +492,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 30:
                     if (obj == null) {
                         global::GameStateData o16 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o16, source);
+                        ProtoReader.NoteObject(o16, source);
                         obj = o16;
                     }
                     // The passive army is merged the same way as the other integer arrays.
@@ -513,7 +513,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
                     int num20 = num19;
                     int[] list17 = new int[num19 + list16.Count];
                     if (num20 != 0)
-                        list15.CopyTo((System.Array) list17, 0);
+                        list15.CopyTo(list17, 0);
                     list16.CopyTo(list17, num20);
                     int[] value17 = list17;
                     if (value17 != null)
@@ -522,7 +522,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 31:
                     if (obj == null) {
                         global::GameStateData o17 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o17, source);
+                        ProtoReader.NoteObject(o17, source);
                         obj = o17;
                     }
                     int value18 = source.ReadInt32();
@@ -531,7 +531,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 32:
                     if (obj == null) {
                         global::GameStateData o18 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o18, source);
+                        ProtoReader.NoteObject(o18, source);
                         obj = o18;
                     }
                     bool value19 = source.ReadBoolean();
@@ -540,7 +540,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 33:
                     if (obj == null) {
                         global::GameStateData o19 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o19, source);
+                        ProtoReader.NoteObject(o19, source);
                         obj = o19;
                     }
                     int value20 = source.ReadInt32();
@@ -549,7 +549,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 34:
                     if (obj == null) {
                         global::GameStateData o20 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o20, source);
+                        ProtoReader.NoteObject(o20, source);
                         obj = o20;
                     }
                     int value21 = source.ReadInt32();
@@ -558,7 +558,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 35:
                     if (obj == null) {
                         global::GameStateData o21 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o21, source);
+                        ProtoReader.NoteObject(o21, source);
                         obj = o21;
                     }
                     // Boolean flags use the same packed or unpacked handling; a packed block ends
@@ -580,7 +580,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
                     int num23 = num22;
                     bool[] list20 = new bool[num22 + list19.Count];
                     if (num23 != 0)
-                        list18.CopyTo((System.Array) list20, 0);
+                        list18.CopyTo(list20, 0);
                     list19.CopyTo(list20, num23);
                     bool[] value22 = list20;
                     if (value22 != null)
@@ -589,7 +589,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 36:
                     if (obj == null) {
                         global::GameStateData o22 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o22, source);
+                        ProtoReader.NoteObject(o22, source);
                         obj = o22;
                     }
                     bool value23 = source.ReadBoolean();
@@ -598,7 +598,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 37:
                     if (obj == null) {
                         global::GameStateData o23 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o23, source);
+                        ProtoReader.NoteObject(o23, source);
                         obj = o23;
                     }
                     int value24 = source.ReadInt32();
@@ -607,7 +607,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 38:
                     if (obj == null) {
                         global::GameStateData o24 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o24, source);
+                        ProtoReader.NoteObject(o24, source);
                         obj = o24;
                     }
                     // Fixed machine cards append to any existing deck, exactly as the auction deck
@@ -635,7 +635,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 39:
                     if (obj == null) {
                         global::GameStateData o25 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o25, source);
+                        ProtoReader.NoteObject(o25, source);
                         obj = o25;
                     }
                     // Project cards append to any existing deck.
@@ -662,7 +662,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 40:
                     if (obj == null) {
                         global::GameStateData o26 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o26, source);
+                        ProtoReader.NoteObject(o26, source);
                         obj = o26;
                     }
                     // Expansion cards append to any existing deck.
@@ -691,7 +691,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				default:
                     if (obj == null) {
                         global::GameStateData o27 = new global::GameStateData();
-                        ProtoReader.NoteObject((object) o27, source);
+                        ProtoReader.NoteObject(o27, source);
                         obj = o27;
                     }
                     source.SkipField();
@@ -701,7 +701,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
         // An empty stream still returns a new default GameStateData, never null.
         if (obj == null) {
             global::GameStateData o28 = new global::GameStateData();
-            ProtoReader.NoteObject((object) o28, source);
+            ProtoReader.NoteObject(o28, source);
             obj = o28;
         }
         return obj;
@@ -723,7 +723,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
             for (int i = 0; i < list.Length; i ++) {
                 bool item = list[i];
                 ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, dest);
-                ProtoWriter.WriteBoolean((bool) item, dest);
+                ProtoWriter.WriteBoolean(item, dest);
             }
         }
         bool[] prop1 = obj.seaMatrix;
@@ -732,7 +732,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
             for (int i1 = 0; i1 < list1.Length; i1 ++) {
                 bool item1 = list1[i1];
                 ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, dest);
-                ProtoWriter.WriteBoolean((bool) item1, dest);
+                ProtoWriter.WriteBoolean(item1, dest);
             }
         }
     }
@@ -749,7 +749,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 10:
                     if (obj == null) {
                         global::AdjacencyMatrix o = new global::AdjacencyMatrix();
-                        ProtoReader.NoteObject((object) o, source);
+                        ProtoReader.NoteObject(o, source);
                         obj = o;
                     }
                     bool[] list0 = obj.landMatrix;
@@ -771,7 +771,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
                     int num7 = num6;
                     bool[] list2 = new bool[num6 + list1.Count];
                     if (num7 != 0)
-                        list0.CopyTo((System.Array) list2, 0);
+                        list0.CopyTo(list2, 0);
                     list1.CopyTo(list2, num7);
                     bool[] value0 = list2;
                     if (value0 != null)
@@ -780,7 +780,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				case 11:
                     if (obj == null) {
                         global::AdjacencyMatrix o3 = new global::AdjacencyMatrix();
-                        ProtoReader.NoteObject((object) o3, source);
+                        ProtoReader.NoteObject(o3, source);
                         obj = o3;
                     }
                     bool[] list3 = obj.seaMatrix;
@@ -800,7 +800,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
                     int num10 = num9;
                     bool[] list5 = new bool[num9 + list4.Count];
                     if (num10 != 0)
-                        list3.CopyTo((System.Array) list5, 0);
+                        list3.CopyTo(list5, 0);
                     list4.CopyTo(list5, num10);
                     bool[] value1 = list5;
                     if (value1 != null)
@@ -809,7 +809,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
 				default:
                     if (obj == null) {
                         global::AdjacencyMatrix o5 = new global::AdjacencyMatrix();
-                        ProtoReader.NoteObject((object) o5, source);
+                        ProtoReader.NoteObject(o5, source);
                         obj = o5;
                     }
                     source.SkipField();
@@ -819,7 +819,7 @@ public sealed partial class MagnificoSerializer : TypeModel {
         // A stream with no fields still produces an empty AdjacencyMatrix rather than null.
         if (obj == null) {
             global::AdjacencyMatrix o4 = new global::AdjacencyMatrix();
-            ProtoReader.NoteObject((object) o4, source);
+            ProtoReader.NoteObject(o4, source);
             obj = o4;
         }
         return obj;

@@ -12,9 +12,9 @@ public sealed partial class MagnificoSerializer : TypeModel
 	{
 		// Only an exact TurnStatistics is accepted. A subclass would lose its extra members, so
 		// ThrowUnexpectedSubtype throws instead of writing a partial record.
-		if ((object)((object)value).GetType() != (object)typeof(TurnStatistics))
+		if (value.GetType() != typeof(TurnStatistics))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(TurnStatistics), ((object)value).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(TurnStatistics), value.GetType());
 		}
 		List<double> activatedCards = value.activatedCards;
 		List<double> enumerable;
@@ -172,7 +172,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 				}
 				// The member is assigned only when a new list had to be created. Otherwise the
 				// values were already added in place.
-				if ((object)original != (object)list)
+				if (original != list)
 				{
 					value.activatedCards = list;
 				}
@@ -209,7 +209,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					}
 					while (reader.TryReadFieldHeader(fieldNumber));
 				}
-				if ((object)original != (object)list)
+				if (original != list)
 				{
 					value.towersBuilt = list;
 				}
@@ -246,7 +246,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					}
 					while (reader.TryReadFieldHeader(fieldNumber));
 				}
-				if ((object)original != (object)list)
+				if (original != list)
 				{
 					value.castleBuilt = list;
 				}
@@ -283,7 +283,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					}
 					while (reader.TryReadFieldHeader(fieldNumber));
 				}
-				if ((object)original != (object)list)
+				if (original != list)
 				{
 					value.airplanesBuilt = list;
 				}
@@ -320,7 +320,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					}
 					while (reader.TryReadFieldHeader(fieldNumber));
 				}
-				if ((object)original != (object)list)
+				if (original != list)
 				{
 					value.tankBuilt = list;
 				}
@@ -357,7 +357,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					}
 					while (reader.TryReadFieldHeader(fieldNumber));
 				}
-				if ((object)original != (object)list)
+				if (original != list)
 				{
 					value.auctionBet = list;
 				}
@@ -406,7 +406,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					}
 					while (reader.TryReadFieldHeader(fieldNumber));
 				}
-				if ((object)original != (object)list)
+				if (original != list)
 				{
 					value.attacksDone = list;
 				}
@@ -443,7 +443,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 					}
 					while (reader.TryReadFieldHeader(fieldNumber));
 				}
-				if ((object)original != (object)list)
+				if (original != list)
 				{
 					value.invasionsDone = list;
 				}
