@@ -36,13 +36,13 @@ namespace DALNONIX.AsyncAI {
 			inputs[inputIndex++] = (double)tank / 6;
 			// Each card count is divided by its maximum indexed by the enum value, so 1 of a card
 			// with maximum 2 gives 0.5; order must match training.
-			for (var c = 0; c < attackerRelevantCards.Length; c++) { inputs[inputIndex++] = (double)gsd.players[gsd.regions[regionID].ownerID].GetEnabledCardsOfType(attackerRelevantCards[c]).Count / cardMaximums[(int)attackerRelevantCards[c]]; }
+			for (var c = 0; c < attackerRelevantCards.Length; c++) { inputs[inputIndex++] = gsd.players[gsd.regions[regionID].ownerID].GetEnabledCardsOfType(attackerRelevantCards[c]).Count / cardMaximums[(int)attackerRelevantCards[c]]; }
 			// Defending units are scaled by 10 and castle level by 5, so a level 5 castle gives 1.
 			inputs[inputIndex++] = (double)gsd.regions[regionID2].infantry / 10;
 			inputs[inputIndex++] = (double)gsd.regions[regionID2].airplane / 10;
 			inputs[inputIndex++] = (double)gsd.regions[regionID2].tank / 10;
 			inputs[inputIndex++] = (double)gsd.regions[regionID2].castleLevel / 5;
-			for (var c = 0; c < defenderRelevantCards.Length; c++) { inputs[inputIndex++] = (double)gsd.players[gsd.regions[regionID2].ownerID].GetEnabledCardsOfType(defenderRelevantCards[c]).Count / cardMaximums[(int)defenderRelevantCards[c]]; }
+			for (var c = 0; c < defenderRelevantCards.Length; c++) { inputs[inputIndex++] = gsd.players[gsd.regions[regionID2].ownerID].GetEnabledCardsOfType(defenderRelevantCards[c]).Count / cardMaximums[(int)defenderRelevantCards[c]]; }
 			return inputs;
 		}
 
