@@ -104,7 +104,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 				{
 					// The object is created lazily on the first field and registered with
 					// NoteObject so the reader can track it before its members are filled.
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				string text = reader.ReadString();
@@ -118,7 +118,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -129,7 +129,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -140,7 +140,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -151,7 +151,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -162,7 +162,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -173,7 +173,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				bool boolValue = reader.ReadBoolean();
@@ -184,7 +184,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				bool boolValue = reader.ReadBoolean();
@@ -195,7 +195,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				bool boolValue = reader.ReadBoolean();
@@ -206,7 +206,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				bool boolValue = reader.ReadBoolean();
@@ -217,7 +217,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				SubItemToken token = ProtoReader.StartSubItem(reader);
@@ -236,7 +236,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -247,7 +247,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				// An existing list is appended to, not cleared, so reading into a populated Region
@@ -285,7 +285,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Region region = (global::Region)(obj = new global::Region());
+					global::Region region = obj = new global::Region();
 					ProtoReader.NoteObject(region, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -296,7 +296,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			// is still created first so the result is never null.
 			if (obj == null)
 			{
-				global::Region region = (global::Region)(obj = new global::Region());
+				global::Region region = obj = new global::Region();
 				ProtoReader.NoteObject(region, reader);
 			}
 			reader.SkipField();
@@ -304,7 +304,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 		// An empty message with no fields still gives a default Region rather than null.
 		if (obj == null)
 		{
-			global::Region region = (global::Region)(obj = new global::Region());
+			global::Region region = obj = new global::Region();
 			ProtoReader.NoteObject(region, reader);
 		}
 		return obj;
@@ -345,7 +345,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::RegionResourceBundle regionResourceBundle = (global::RegionResourceBundle)(obj = new global::RegionResourceBundle());
+					global::RegionResourceBundle regionResourceBundle = obj = new global::RegionResourceBundle();
 					ProtoReader.NoteObject(regionResourceBundle, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -356,7 +356,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::RegionResourceBundle regionResourceBundle = (global::RegionResourceBundle)(obj = new global::RegionResourceBundle());
+					global::RegionResourceBundle regionResourceBundle = obj = new global::RegionResourceBundle();
 					ProtoReader.NoteObject(regionResourceBundle, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -367,7 +367,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::RegionResourceBundle regionResourceBundle = (global::RegionResourceBundle)(obj = new global::RegionResourceBundle());
+					global::RegionResourceBundle regionResourceBundle = obj = new global::RegionResourceBundle();
 					ProtoReader.NoteObject(regionResourceBundle, reader);
 				}
 				float floatValue = reader.ReadSingle();
@@ -376,14 +376,14 @@ public sealed partial class MagnificoSerializer : TypeModel
 			}
 			if (obj == null)
 			{
-				global::RegionResourceBundle regionResourceBundle = (global::RegionResourceBundle)(obj = new global::RegionResourceBundle());
+				global::RegionResourceBundle regionResourceBundle = obj = new global::RegionResourceBundle();
 				ProtoReader.NoteObject(regionResourceBundle, reader);
 			}
 			reader.SkipField();
 		}
 		if (obj == null)
 		{
-			global::RegionResourceBundle regionResourceBundle = (global::RegionResourceBundle)(obj = new global::RegionResourceBundle());
+			global::RegionResourceBundle regionResourceBundle = obj = new global::RegionResourceBundle();
 			ProtoReader.NoteObject(regionResourceBundle, reader);
 		}
 		return obj;
@@ -520,7 +520,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Card card = (global::Card)(obj = new global::Card());
+					global::Card card = obj = new global::Card();
 					ProtoReader.NoteObject(card, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -612,7 +612,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Card card = (global::Card)(obj = new global::Card());
+					global::Card card = obj = new global::Card();
 					ProtoReader.NoteObject(card, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -623,7 +623,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Card card = (global::Card)(obj = new global::Card());
+					global::Card card = obj = new global::Card();
 					ProtoReader.NoteObject(card, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -634,7 +634,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Card card = (global::Card)(obj = new global::Card());
+					global::Card card = obj = new global::Card();
 					ProtoReader.NoteObject(card, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -645,7 +645,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Card card = (global::Card)(obj = new global::Card());
+					global::Card card = obj = new global::Card();
 					ProtoReader.NoteObject(card, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -656,7 +656,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Card card = (global::Card)(obj = new global::Card());
+					global::Card card = obj = new global::Card();
 					ProtoReader.NoteObject(card, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -667,7 +667,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Card card = (global::Card)(obj = new global::Card());
+					global::Card card = obj = new global::Card();
 					ProtoReader.NoteObject(card, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -676,14 +676,14 @@ public sealed partial class MagnificoSerializer : TypeModel
 			}
 			if (obj == null)
 			{
-				global::Card card = (global::Card)(obj = new global::Card());
+				global::Card card = obj = new global::Card();
 				ProtoReader.NoteObject(card, reader);
 			}
 			reader.SkipField();
 		}
 		if (obj == null)
 		{
-			global::Card card = (global::Card)(obj = new global::Card());
+			global::Card card = obj = new global::Card();
 			ProtoReader.NoteObject(card, reader);
 		}
 		return obj;
@@ -788,7 +788,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				SubItemToken token = ProtoReader.StartSubItem(reader);
@@ -806,7 +806,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				string text = reader.ReadString();
@@ -820,7 +820,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -831,7 +831,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -842,7 +842,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -853,7 +853,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				SubItemToken token = ProtoReader.StartSubItem(reader);
@@ -870,7 +870,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				// Cards are appended to any existing disabledCards list, so reading into a
@@ -904,7 +904,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				// Same pattern as disabledCards: read repeated field 17 entries together, append
@@ -936,7 +936,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -947,7 +947,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -958,7 +958,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				bool boolValue = reader.ReadBoolean();
@@ -969,7 +969,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				int intValue = reader.ReadInt32();
@@ -980,7 +980,7 @@ public sealed partial class MagnificoSerializer : TypeModel
 			{
 				if (obj == null)
 				{
-					global::Player player = (global::Player)(obj = new global::Player());
+					global::Player player = obj = new global::Player();
 					ProtoReader.NoteObject(player, reader);
 				}
 				bool boolValue = reader.ReadBoolean();
@@ -989,14 +989,14 @@ public sealed partial class MagnificoSerializer : TypeModel
 			}
 			if (obj == null)
 			{
-				global::Player player = (global::Player)(obj = new global::Player());
+				global::Player player = obj = new global::Player();
 				ProtoReader.NoteObject(player, reader);
 			}
 			reader.SkipField();
 		}
 		if (obj == null)
 		{
-			global::Player player = (global::Player)(obj = new global::Player());
+			global::Player player = obj = new global::Player();
 			ProtoReader.NoteObject(player, reader);
 		}
 		return obj;
